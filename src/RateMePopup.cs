@@ -1,0 +1,95 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class RateMePopup : MonoBehaviour
+{
+	private void Start()
+	{
+	}
+
+	/// <summary>
+	/// Two-step prompt: the first answer picks a branch, the second either opens a link or just
+	/// closes.
+	/// </summary>
+	public void ClickedYes()
+	{
+		switch (this.currentState)
+		{
+		case RateMePopup.State.Start:
+			this.currentState = RateMePopup.State.Yes;
+			this.mainBodyText.text = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("WouldYa");
+			this.happyFace.SetActive(false);
+			this.sadFace.SetActive(false);
+			this.yesText.SetActive(true);
+			this.noText.SetActive(true);
+			return;
+		case RateMePopup.State.No:
+			// After a "No" first answer, Yes opens a Messenger conversation for feedback.
+			Application.OpenURL("fb-messenger://user/100000000000000");
+			UnityEngine.Object.Destroy(base.gameObject);
+			return;
+		case RateMePopup.State.Yes:
+			// After a "Yes" first answer, Yes opens the Android store page to rate the app.
+			Application.OpenURL("market://details?id=com.example.zombiegame");
+			UnityEngine.Object.Destroy(base.gameObject);
+			break;
+		default:
+			return;
+		}
+	}
+
+	/// <summary>
+	/// From either follow-up state, No closes the popup without opening anything.
+	/// </summary>
+	public void ClickedNo()
+	{
+		switch (this.currentState)
+		{
+		case RateMePopup.State.Start:
+			this.currentState = RateMePopup.State.No;
+			this.mainBodyText.text = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("WouldYaFeedb");
+			this.happyFace.SetActive(false);
+			this.sadFace.SetActive(false);
+			this.yesText.SetActive(true);
+			this.noText.SetActive(true);
+			return;
+		case RateMePopup.State.No:
+			UnityEngine.Object.Destroy(base.gameObject);
+			return;
+		case RateMePopup.State.Yes:
+			UnityEngine.Object.Destroy(base.gameObject);
+			break;
+		default:
+			return;
+		}
+	}
+
+	private void Update()
+	{
+	}
+
+	[SerializeField]
+	private Text mainBodyText;
+
+	[SerializeField]
+	private GameObject happyFace;
+
+	[SerializeField]
+	private GameObject sadFace;
+
+	[SerializeField]
+	private GameObject yesText;
+
+	[SerializeField]
+	private GameObject noText;
+
+	private RateMePopup.State currentState;
+
+	private enum State
+	{
+		Start,
+		No,
+		Yes
+	}
+}
