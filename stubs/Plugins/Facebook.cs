@@ -1,0 +1,67 @@
+// Stands in for the Facebook SDK (Facebook.Unity.FB). A stand-in written for this project: nothing
+// is sent anywhere; events logged after FB.Init are recorded in FB.LoggedEvents / FB.LoggedPurchases
+// (for tests), and events logged before it are dropped.
+using System;
+using System.Collections.Generic;
+
+namespace Facebook.Unity
+{
+	public static class FB
+	{
+		public class AppEvent
+		{
+			public string Name;
+			public float? ValueToSum;
+			public Dictionary<string, object> Parameters;
+		}
+
+		public class Purchase
+		{
+			public float Amount;
+			public string Currency;
+			public Dictionary<string, object> Parameters;
+		}
+
+		public static readonly List<AppEvent> LoggedEvents = new List<AppEvent>();
+		public static readonly List<Purchase> LoggedPurchases = new List<Purchase>();
+
+		public static bool IsInitialized { get; private set; }
+
+		public static void Init(Action onInitComplete = null)
+		{
+			IsInitialized = true;
+			if (onInitComplete != null)
+			{
+				onInitComplete();
+			}
+		}
+
+		public static void LogAppEvent(string logEvent, float? valueToSum = null, Dictionary<string, object> parameters = null)
+		{
+			if (!IsInitialized)
+			{
+				return;
+			}
+			LoggedEvents.Add(new AppEvent { Name = logEvent, ValueToSum = valueToSum, Parameters = parameters });
+		}
+
+		public static void LogPurchase(float logPurchase, string currency = null, Dictionary<string, object> parameters = null)
+		{
+			if (!IsInitialized)
+			{
+				return;
+			}
+			LoggedPurchases.Add(new Purchase { Amount = logPurchase, Currency = currency, Parameters = parameters });
+		}
+
+		/// <summary>
+		/// Test hook: back to the uninitialised state with nothing recorded.
+		/// </summary>
+		public static void ResetForTest()
+		{
+			IsInitialized = false;
+			LoggedEvents.Clear();
+			LoggedPurchases.Clear();
+		}
+	}
+}

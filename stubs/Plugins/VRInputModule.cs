@@ -1,0 +1,40 @@
+// Stands in for the UI Extensions VRInputModule (UnityEngine.UI.Extensions). A stand-in written for
+// this project: VRCursor hands it the pointer events, and it passes them to the object under the
+// cursor: enter and exit to its pointer handlers (EventTrigger, ...), submit to its submit handlers
+// (a Button presses when active and interactable).
+using UnityEngine.EventSystems;
+
+namespace UnityEngine.UI.Extensions
+{
+	public class VRInputModule : BaseInputModule
+	{
+		public static Vector3 cursorPosition;
+
+		public override void Process()
+		{
+		}
+
+		public static void PointerEnter(GameObject obj)
+		{
+			ExecuteEvents.Execute(obj, NewPointer(obj), ExecuteEvents.pointerEnterHandler);
+		}
+
+		public static void PointerExit(GameObject obj)
+		{
+			ExecuteEvents.Execute(obj, NewPointer(obj), ExecuteEvents.pointerExitHandler);
+		}
+
+		public static void PointerSubmit(GameObject obj)
+		{
+			ExecuteEvents.Execute(obj, NewPointer(obj), ExecuteEvents.submitHandler);
+		}
+
+		private static PointerEventData NewPointer(GameObject obj)
+		{
+			PointerEventData data = new PointerEventData(EventSystem.current);
+			data.position = new Vector2(cursorPosition.x, cursorPosition.y);
+			data.pointerEnter = obj;
+			return data;
+		}
+	}
+}

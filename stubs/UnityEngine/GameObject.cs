@@ -1,0 +1,436 @@
+// Stand-in for the Unity engine API, written for this project: GameObject, a named holder of
+// components with a Transform, an active flag and a layer. Its lifecycle calls go through EngineHost.
+using System;
+using System.Collections.Generic;
+using UnityEngine.SceneManagement;
+
+namespace UnityEngine
+{
+	public sealed class GameObject : Object
+	{
+		internal readonly List<Component> components = new List<Component>();
+		internal bool keepOnLoad;
+		internal bool selfActive = true;
+		Transform tr;
+		string tagName = "Untagged";
+
+		public GameObject()
+			: this("New Game Object")
+		{
+		}
+
+		public GameObject(string name)
+		{
+			this.name = name;
+			tr = new Transform();
+			tr.owner = this;
+			components.Add(tr);
+			EngineHost.RegisterObject(this);
+		}
+
+		// Passing typeof(RectTransform) gives the object a RectTransform, as a UI object has.
+		public GameObject(string name, params Type[] components)
+			: this(name)
+		{
+			foreach (Type t in components)
+			{
+				AddComponent(t);
+			}
+		}
+
+		public Transform transform
+		{
+			get { return tr; }
+		}
+
+		public GameObject gameObject
+		{
+			get { return this; }
+		}
+
+		public int layer { get; set; }
+
+		public bool isStatic { get; set; }
+
+		public string tag
+		{
+			get { return tagName; }
+			set { tagName = string.IsNullOrEmpty(value) ? "Untagged" : value; }
+		}
+
+		public bool CompareTag(string tag)
+		{
+			return tagName == tag;
+		}
+
+		public Scene scene
+		{
+			get { return keepOnLoad || (tr.root.gameObject.keepOnLoad) ? SceneManager.DontDestroyScene() : SceneManager.GetActiveScene(); }
+		}
+
+		// ---- Activation ----
+
+		public bool activeSelf
+		{
+			get { return selfActive; }
+		}
+
+		public bool activeInHierarchy
+		{
+			get
+			{
+				for (Transform t = tr; t != null; t = t.parentT)
+				{
+					GameObject go = t.owner;
+					if (go == null || !go.selfActive)
+					{
+						return false;
+					}
+				}
+				return true;
+			}
+		}
+
+		public void SetActive(bool value)
+		{
+			if (selfActive == value || isDestroyed)
+			{
+				return;
+			}
+			bool before = activeInHierarchy;
+			selfActive = value;
+			bool after = activeInHierarchy;
+			if (before != after)
+			{
+				EngineHost.HierarchyActiveChanged(this, after);
+			}
+		}
+
+		// ---- Components ----
+
+		public T AddComponent<T>() where T : Component
+		{
+			return (T)AddComponent(typeof(T));
+		}
+
+		public Component AddComponent(Type componentType)
+		{
+			if (componentType == null || !typeof(Component).IsAssignableFrom(componentType) || componentType.IsAbstract)
+			{
+				Debug.LogError("AddComponent: '" + componentType + "' is not a component type that can be added.");
+				return null;
+			}
+			if (typeof(Transform).IsAssignableFrom(componentType))
+			{
+				if (componentType == typeof(RectTransform) && !(tr is RectTransform))
+				{
+					UseRectTransform();
+				}
+				return tr;
+			}
+			foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
+			{
+				foreach (Type needed in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
+				{
+					if (needed != null && GetComponent(needed) == null)
+					{
+						AddComponent(needed);
+					}
+				}
+			}
+			Component c = (Component)Activator.CreateInstance(componentType, true);
+			c.owner = this;
+			components.Add(c);
+			EngineHost.RegisterComponent(c);
+			if (c is MonoBehaviour && activeInHierarchy)
+			{
+				EngineHost.AwakeAndEnable((MonoBehaviour)c);
+			}
+			return c;
+		}
+
+		// Gives this object a RectTransform in place of its Transform, keeping place, parent and children.
+		internal RectTransform UseRectTransform()
+		{
+			if (tr is RectTransform)
+			{
+				return (RectTransform)tr;
+			}
+			Transform old = tr;
+			RectTransform rt = new RectTransform();
+			rt.owner = this;
+			rt.lpos = old.lpos;
+			rt.lrot = old.lrot;
+			rt.lscale = old.lscale;
+			rt.parentT = old.parentT;
+			if (old.parentT != null)
+			{
+				int i = old.parentT.children.IndexOf(old);
+				old.parentT.children[i] = rt;
+			}
+			foreach (Transform child in old.children)
+			{
+				child.parentT = rt;
+				rt.children.Add(child);
+			}
+			old.children.Clear();
+			old.parentT = null;
+			old.isDestroyed = true;
+			components[components.IndexOf(old)] = rt;
+			tr = rt;
+			return rt;
+		}
+
+		public T GetComponent<T>()
+		{
+			foreach (Component c in components)
+			{
+				if (c is T && !c.isDestroyed)
+				{
+					return (T)(object)c;
+				}
+			}
+			return default(T);
+		}
+
+		public Component GetComponent(Type type)
+		{
+			foreach (Component c in components)
+			{
+				if (type.IsInstanceOfType(c) && !c.isDestroyed)
+				{
+					return c;
+				}
+			}
+			return null;
+		}
+
+		public Component GetComponent(string type)
+		{
+			foreach (Component c in components)
+			{
+				if (!c.isDestroyed && (c.GetType().Name == type || c.GetType().FullName == type))
+				{
+					return c;
+				}
+			}
+			return null;
+		}
+
+		public bool TryGetComponent<T>(out T component)
+		{
+			component = GetComponent<T>();
+			return component != null;
+		}
+
+		public T[] GetComponents<T>()
+		{
+			List<T> found = new List<T>();
+			CollectOwn(found);
+			return found.ToArray();
+		}
+
+		public void GetComponents<T>(List<T> results)
+		{
+			results.Clear();
+			CollectOwn(results);
+		}
+
+		public Component[] GetComponents(Type type)
+		{
+			List<Component> found = new List<Component>();
+			foreach (Component c in components)
+			{
+				if (type.IsInstanceOfType(c) && !c.isDestroyed)
+				{
+					found.Add(c);
+				}
+			}
+			return found.ToArray();
+		}
+
+		void CollectOwn<T>(List<T> into)
+		{
+			foreach (Component c in components)
+			{
+				if (c is T && !c.isDestroyed)
+				{
+					into.Add((T)(object)c);
+				}
+			}
+		}
+
+		// Self first, then children depth first; inactive objects only when asked for.
+		public T GetComponentInChildren<T>()
+		{
+			return GetComponentInChildren<T>(false);
+		}
+
+		public T GetComponentInChildren<T>(bool includeInactive)
+		{
+			if (includeInactive || activeInHierarchy)
+			{
+				T own = GetComponent<T>();
+				if (own != null)
+				{
+					return own;
+				}
+			}
+			foreach (Transform child in tr.children)
+			{
+				T found = child.owner.GetComponentInChildren<T>(includeInactive);
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return default(T);
+		}
+
+		public T[] GetComponentsInChildren<T>()
+		{
+			return GetComponentsInChildren<T>(false);
+		}
+
+		public T[] GetComponentsInChildren<T>(bool includeInactive)
+		{
+			List<T> found = new List<T>();
+			CollectInChildren(found, includeInactive);
+			return found.ToArray();
+		}
+
+		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
+		{
+			results.Clear();
+			CollectInChildren(results, includeInactive);
+		}
+
+		void CollectInChildren<T>(List<T> into, bool includeInactive)
+		{
+			if (includeInactive || activeInHierarchy)
+			{
+				CollectOwn(into);
+			}
+			foreach (Transform child in tr.children)
+			{
+				child.owner.CollectInChildren(into, includeInactive);
+			}
+		}
+
+		public T GetComponentInParent<T>()
+		{
+			for (Transform t = tr; t != null; t = t.parentT)
+			{
+				if (!t.owner.activeInHierarchy)
+				{
+					continue;
+				}
+				T found = t.owner.GetComponent<T>();
+				if (found != null)
+				{
+					return found;
+				}
+			}
+			return default(T);
+		}
+
+		public T[] GetComponentsInParent<T>(bool includeInactive = false)
+		{
+			List<T> found = new List<T>();
+			for (Transform t = tr; t != null; t = t.parentT)
+			{
+				if (includeInactive || t.owner.activeInHierarchy)
+				{
+					t.owner.CollectOwn(found);
+				}
+			}
+			return found.ToArray();
+		}
+
+		// ---- Messages ----
+
+		public void SendMessage(string methodName)
+		{
+			EngineHost.SendMessageTo(this, methodName, null, false, SendMessageOptions.RequireReceiver);
+		}
+
+		public void SendMessage(string methodName, object value)
+		{
+			EngineHost.SendMessageTo(this, methodName, value, true, SendMessageOptions.RequireReceiver);
+		}
+
+		public void SendMessage(string methodName, SendMessageOptions options)
+		{
+			EngineHost.SendMessageTo(this, methodName, null, false, options);
+		}
+
+		public void SendMessage(string methodName, object value, SendMessageOptions options)
+		{
+			EngineHost.SendMessageTo(this, methodName, value, true, options);
+		}
+
+		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			bool any = BroadcastInner(methodName, parameter, parameter != null);
+			if (!any && options == SendMessageOptions.RequireReceiver)
+			{
+				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
+			}
+		}
+
+		bool BroadcastInner(string methodName, object parameter, bool hasArg)
+		{
+			bool any = EngineHost.SendMessageTo(this, methodName, parameter, hasArg, SendMessageOptions.DontRequireReceiver);
+			foreach (Transform child in tr.children.ToArray())
+			{
+				any |= child.owner.BroadcastInner(methodName, parameter, hasArg);
+			}
+			return any;
+		}
+
+		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
+		{
+			bool any = false;
+			for (Transform t = tr; t != null; t = t.parentT)
+			{
+				any |= EngineHost.SendMessageTo(t.owner, methodName, value, value != null, SendMessageOptions.DontRequireReceiver);
+			}
+			if (!any && options == SendMessageOptions.RequireReceiver)
+			{
+				Debug.LogError("SendMessage " + methodName + " has no receiver!");
+			}
+		}
+
+		// ---- Finding ----
+
+		// An active object by name, or by path "Parent/Child" ("/Root/Child" for a root).
+		public static GameObject Find(string name)
+		{
+			return EngineHost.FindObject(name, true);
+		}
+
+		public static GameObject FindWithTag(string tag)
+		{
+			return FindGameObjectWithTag(tag);
+		}
+
+		public static GameObject FindGameObjectWithTag(string tag)
+		{
+			GameObject[] all = FindGameObjectsWithTag(tag);
+			return all.Length > 0 ? all[0] : null;
+		}
+
+		public static GameObject[] FindGameObjectsWithTag(string tag)
+		{
+			List<GameObject> found = new List<GameObject>();
+			foreach (GameObject go in EngineHost.LiveObjects())
+			{
+				if (go.activeInHierarchy && go.tagName == tag)
+				{
+					found.Add(go);
+				}
+			}
+			return found.ToArray();
+		}
+	}
+}
