@@ -16,15 +16,29 @@ public class AdController : MonoBehaviour
 
         if (timeLeft != isAdModeActive)
         {
-            isAdModeActive = timeLeft;
-            if (isAdModeActive)
-            {
-                Singleton<GameController>.Instance.soundManager.PlayMainMusicFast();
-            }
-            else
-            {
-                Singleton<GameController>.Instance.soundManager.PlayMainMusicNormal();
-            }
+            SetAdModeActive(timeLeft);
+        }
+    }
+
+    /// <summary>
+    /// The pods keep their per-second amounts, so they are worked out again with or without the
+    /// doubling.
+    /// </summary>
+    private void SetAdModeActive(bool active)
+    {
+        isAdModeActive = active;
+        if (isAdModeActive)
+        {
+            Singleton<GameController>.Instance.soundManager.PlayMainMusicFast();
+        }
+        else
+        {
+            Singleton<GameController>.Instance.soundManager.PlayMainMusicNormal();
+        }
+
+        foreach (SingleLevelController pod in Singleton<GameController>.Instance.allLevelControllers)
+        {
+            pod.ResetBrainsPerSec();
         }
     }
 
@@ -38,8 +52,7 @@ public class AdController : MonoBehaviour
         }
         wolvesTimer = wolvesTimer.AddHours(hours);
 
-        isAdModeActive = true;
-        Singleton<GameController>.Instance.soundManager.PlayMainMusicFast();
+        SetAdModeActive(true);
     }
 
     /// <summary>
