@@ -1,0 +1,176 @@
+// Jobs of chests, the beaker, daily rewards, eggs, boosts, purchases, ads, time away and
+// achievements, played through the host.
+using System;
+using System.Threading;
+using UnityEngine.Advertisements;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Tests
+{
+	public class ShopJobsTests : GameTest
+	{
+		private void BuildFirstPod()
+		{
+			Play("press Pod0", "press RebuildPodPopup/Yes");
+		}
+
+		[Fact]
+		public void J09_FullFillBarGivesAChestThatOpensOverItsHoursIntoRewards()
+		{
+			for (int i = 0; i < 500 && Game.chestController.chestSlots[0].associatedChestBase == null; i++)
+			{
+				Play("press Tapper");
+			}
+			ChestBase chest = Game.chestController.chestSlots[0].associatedChestBase;
+			Assert.NotNull(chest);
+
+			Play("press ChestSlot0/Chest");
+			Assert.Equal(ChestBase.ChestState.Opening, chest.chestState);
+			Assert.Equal(chest.openingDuration, chest.GetTimeLeft().TotalHours, 1);
+
+			chest.SetTimerTo0();
+			double skulls = Skulls;
+			Play("press ChestSlot0/Chest", "wait 0.2");
+			Assert.True(Skulls > skulls);
+			Assert.Equal(ChestSlot.SlotState.Available, Game.chestController.chestSlots[0].GetSlotState());
+			Assert.NotEqual(string.Empty, host.Find<Text>("SummaryGrid/Reward0/Name").text);
+			Assert.Contains(Game.allLevelControllers, pod => pod.zombieSkinsBonus > 1);
+		}
+
+		[Fact]
+		public void J10_DripsFillTheBeakerAndHoldingItPaysTheGoopOut()
+		{
+			Image fill = host.Find<Image>("BeakerFill");
+			Play("wait 10");
+			float filled = fill.fillAmount;
+			Assert.True(filled > 0);
+
+			Play("hold Beaker", "wait 0.5", "release Beaker");
+			Assert.True(fill.fillAmount < filled);
+			Assert.True(Brains > 50);
+			Assert.True(Game.achievementController.GetSingleAchievement("ExtractGoop").currentProgress > 0);
+		}
+
+		[Fact]
+		public void J11_ReadyDailyRewardIsClaimedPaidOnDismissAndTheCycleMovesOn()
+		{
+			BuildFirstPod();
+			Game.eggDataController.nextDailyRewardDateTime = DateTime.Now.AddMinutes(-1);
+			host.Frames(1);
+			Assert.True(Game.eggDataController.GetDailyRewardState());
+
+			double income = Game.GetXHoursIncome(6);
+			double brains = Brains;
+			Play("press EggButton", "press Claim");
+			Assert.Equal(1, Game.eggDataController.dailyRewardCurrentDay);
+			Assert.False(Game.eggDataController.GetDailyRewardState());
+
+			Play("press DailyRewardPopup/Dismiss");
+			Assert.InRange(Brains - brains, income, income + 2);
+		}
+
+		[Fact]
+		public void J12_ReadyEggHatchesForSkullsAndTheGoldenEggStaysUnpaid()
+		{
+			Play("press OptionsButton", "press CreditsButton", "press CheatsButton");
+			for (int i = 0; i < 7; i++)
+			{
+				Play("press EggTimerMinus1");
+			}
+			Assert.True(Game.eggDataController.isReadyToHatch);
+
+			UnityEngine.Color colour = Game.eggDataController.GetEggColour1();
+			Play("press CloseDebugMenu", "press EggButton", "press Hatch");
+			Assert.Equal(20, Skulls);
+			Assert.False(Game.eggDataController.isReadyToHatch);
+			Assert.NotEqual(colour, Game.eggDataController.GetEggColour1());
+			Assert.InRange(Game.eggDataController.GetEggTimespan().TotalDays, 6.9, 7);
+
+			Play("press GoldenEgg");
+			Assert.Equal(20, Skulls);
+		}
+
+		[Fact]
+		public void J13_SkullBoostIsBoughtAndRaisesTheMultiplierWhileStoreItemsShowPrices()
+		{
+			Game.currencyController.AddCurrency(100, CurrencyController.CurrencyType.Skulls, false);
+			Play("press SkullBar");
+			Assert.Equal("$0.99", host.Find<Text>("Boost_skullpack1/Price").text);
+
+			Play("press Boost_x2", "press ConfirmPopup/Yes");
+			Assert.Equal(0, Skulls);
+			Assert.Equal(2, Game.boostsController.totalMultiplier);
+		}
+
+		[Fact]
+		public void J14_PurchaseIsUnpaidUnlessTheStoreAnswersPaid()
+		{
+			Play("press BoostsButton", "press Boost_skullpack1");
+			Assert.Equal(0, Skulls);
+
+			UM_InAppPurchaseManager.Client.NextResultForTest = new UM_PurchaseResult
+			{
+				isSuccess = true,
+				product = new UM_InAppProduct { id = "skullpack1", LocalizedPrice = "$0.99", CurrencyCode = "USD", ActualPriceValue = 0.99 },
+				Google_PurchaseInfo = new UM_GooglePurchaseInfo { OriginalJson = "{\"orderId\":\"1\"}", Signature = "s", SKU = "skullpack1" }
+			};
+			Play("press Boost_skullpack1");
+			Assert.Equal(55, Skulls);
+		}
+
+		[Fact]
+		public void J15_FinishedAdDoublesPodBrainsAndNoAdShowsTheNotice()
+		{
+			BuildFirstPod();
+			double perSec = Game.GetPerSecOfAllLevels();
+			Play("press WolvesButton");
+			Assert.True(Game.adController.isAdModeActive);
+			Assert.Equal(2 * perSec, Game.GetPerSecOfAllLevels(), 6);
+
+			Advertisement.TestReady = false;
+			Play("press WolvesButton");
+			Assert.IsType<WatchAdNoInternet>(Game.uIScreenManager.currentScreen);
+		}
+
+		[Fact]
+		public void J16_TimeAwayIsOfferedDoubledByAnAdPaidOnceAndKeptOverAPause()
+		{
+			BuildFirstPod();
+			Play("pause");
+			Thread.Sleep(1100);
+			Play("resume");
+			TimeSinceAwayPopup popup = Assert.IsType<TimeSinceAwayPopup>(Game.uIScreenManager.currentScreen);
+
+			Play("pause");
+			double offered = Game.returnSinceAwayAmount;
+			Assert.True(offered > 0);
+			Play("resume");
+			Assert.Same(popup, Game.uIScreenManager.currentScreen);
+
+			double brains = Brains;
+			Play("press TimeSinceAwayPopup/Yes", "press TimeSinceAwayPopup/Collect");
+			Assert.InRange(Brains - brains, 2 * offered, 2 * offered + 2);
+			Assert.Equal(0, Game.returnSinceAwayAmount);
+			Assert.False(Game.isTimeSinceAwayShowing);
+		}
+
+		[Fact]
+		public void J17_AchievementCountsProgressAndPaysSkullsOnCollect()
+		{
+			for (int i = 0; i < 100; i++)
+			{
+				Play("press Tapper");
+			}
+			Play("press OptionsButton", "press AchievementsButton");
+			Assert.True(host.Find<Button>("TapTapper/Collect").interactable);
+
+			Play("press TapTapper/Collect");
+			SingleAchievementData taps = Game.achievementController.GetSingleAchievement("TapTapper");
+			Assert.Equal(5, Skulls);
+			Assert.Equal(1, taps.GetNumberUnlocked());
+			Assert.Equal(1000, taps.AmountTillNextProgress());
+			Assert.False(host.Find<Button>("TapTapper/Collect").interactable);
+		}
+	}
+}
