@@ -992,6 +992,8 @@ namespace Host
 				for (int i = 0; i < doors.Length; i++)
 				{
 					Button door = Btn("Door" + (i + 1), t, -375f + 150f * (i % 6), 450f - 220f * (i / 6), (i + 1).ToString(), 140f, 200f);
+					// Locked in the scene; the calendar opens the doors of December's days itself.
+					door.interactable = false;
 					SingleAdventWindowController window = door.gameObject.Add<SingleAdventWindowController>();
 					window.myTypeOfWindow = (SingleAdventWindowController.TypeOfAdventWindow)(i % 3);
 					window.number = window.myTypeOfWindow == SingleAdventWindowController.TypeOfAdventWindow.Skulls ? 5 * (i / 3 + 1) : (i / 3) % 10;

@@ -109,7 +109,7 @@ public class SaveLoadDataController : MonoBehaviour
         SaveBool("starterPack", hasBoughtStarterPack);
         PlayerPrefs.SetInt("abGroup", aBTestGroup);
         SaveDate("saveTime", UnbiasedTime.Instance.Now());
-        PlayerPrefs.Save();
+        gc.soundManager.SaveSoundState();
 
         if (isPausing)
         {

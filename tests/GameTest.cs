@@ -70,6 +70,7 @@ namespace Tests
 		protected void Restart()
 		{
 			Play("quit");
+			Assert.Empty(host.Errors);
 			host.Start(prefs);
 		}
 
