@@ -1,5 +1,5 @@
 // Stand-in for the Unity engine API, written for this project: assets as plain holders (Sprite,
-// Texture2D, Material, AudioClip, PhysicsMaterial2D, Font, TextAsset) and Resources.Load, which
+// Texture2D, Material, AudioClip, PhysicsMaterial2D, TextAsset) and Resources.Load, which
 // reads text assets from a Resources folder next to the program.
 using System;
 using System.Collections.Generic;
@@ -9,114 +9,17 @@ namespace UnityEngine
 {
 	public class Texture : Object
 	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
-		public FilterMode filterMode { get; set; } = FilterMode.Bilinear;
-		public TextureWrapMode wrapMode { get; set; }
-	}
-
-	public enum FilterMode
-	{
-		Point = 0,
-		Bilinear = 1,
-		Trilinear = 2
-	}
-
-	public enum TextureWrapMode
-	{
-		Repeat = 0,
-		Clamp = 1
-	}
-
-	public enum TextureFormat
-	{
-		Alpha8 = 1,
-		RGB24 = 3,
-		RGBA32 = 4,
-		ARGB32 = 5
 	}
 
 	public sealed class Texture2D : Texture
 	{
-		Color[] pixels = new Color[0];
-
 		Texture2D()
 		{
-		}
-
-		public Texture2D(int width, int height)
-		{
-			this.width = width;
-			this.height = height;
-			pixels = new Color[Math.Max(0, width * height)];
-		}
-
-		public Texture2D(int width, int height, TextureFormat textureFormat, bool mipChain)
-			: this(width, height)
-		{
-		}
-
-		public static Texture2D whiteTexture
-		{
-			get
-			{
-				Texture2D t = new Texture2D(4, 4);
-				t.name = "white";
-				for (int i = 0; i < t.pixels.Length; i++)
-				{
-					t.pixels[i] = Color.white;
-				}
-				return t;
-			}
-		}
-
-		public Color GetPixel(int x, int y)
-		{
-			int i = Index(x, y);
-			return i >= 0 ? pixels[i] : Color.clear;
-		}
-
-		public void SetPixel(int x, int y, Color color)
-		{
-			int i = Index(x, y);
-			if (i >= 0)
-			{
-				pixels[i] = color;
-			}
-		}
-
-		public Color[] GetPixels()
-		{
-			return (Color[])pixels.Clone();
-		}
-
-		public void SetPixels(Color[] colors)
-		{
-			Array.Copy(colors, pixels, Math.Min(colors.Length, pixels.Length));
-		}
-
-		public void Apply()
-		{
-		}
-
-		public bool LoadImage(byte[] data)
-		{
-			return data != null && data.Length > 0;
-		}
-
-		int Index(int x, int y)
-		{
-			if (x < 0 || y < 0 || x >= width || y >= height)
-			{
-				return -1;
-			}
-			return y * width + x;
 		}
 	}
 
 	public sealed class Sprite : Object
 	{
-		Texture2D tex;
 		Rect area;
 		Vector2 pivotPx;
 		float ppu = 100f;
@@ -145,27 +48,6 @@ namespace UnityEngine
 			return new Sprite(name);
 		}
 
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
-		{
-			return Create(texture, rect, pivot, 100f);
-		}
-
-		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit)
-		{
-			Sprite s = new Sprite(texture != null ? texture.name : "Sprite", rect.width, rect.height);
-			s.tex = texture;
-			s.area = rect;
-			s.pivotPx = new Vector2(pivot.x * rect.width, pivot.y * rect.height);
-			s.ppu = pixelsPerUnit > 0f ? pixelsPerUnit : 100f;
-			return s;
-		}
-
-		public Texture2D texture { get { return tex; } }
-		public Rect rect { get { return area; } }
-		public Rect textureRect { get { return area; } }
-		public Vector2 pivot { get { return pivotPx; } }
-		public float pixelsPerUnit { get { return ppu; } }
-
 		public Bounds bounds
 		{
 			get
@@ -185,14 +67,8 @@ namespace UnityEngine
 			s.name = name;
 			return s;
 		}
-
-		public static int PropertyToID(string name)
-		{
-			return name == null ? 0 : name.GetHashCode();
-		}
 	}
 
-	// "_Color" is the same value as color, "_MainTex" as mainTexture.
 	public class Material : Object
 	{
 		Dictionary<string, object> props = new Dictionary<string, object>();
@@ -204,78 +80,13 @@ namespace UnityEngine
 			props["_Color"] = Color.white;
 		}
 
-		public Material(Material source)
-		{
-			if (source != null)
-			{
-				shader = source.shader;
-				name = source.name;
-				props = new Dictionary<string, object>(source.props);
-				renderQueue = source.renderQueue;
-			}
-			else
-			{
-				props["_Color"] = Color.white;
-			}
-		}
-
 		Material()
 		{
 		}
 
 		public Shader shader { get; set; }
-		public int renderQueue { get; set; } = -1;
 
-		public Color color
-		{
-			get { return GetColor("_Color"); }
-			set { SetColor("_Color", value); }
-		}
-
-		public Texture mainTexture
-		{
-			get { return GetTexture("_MainTex"); }
-			set { SetTexture("_MainTex", value); }
-		}
-
-		public bool HasProperty(string name) { return props.ContainsKey(name); }
 		public void SetColor(string name, Color value) { props[name] = value; }
-		public void SetFloat(string name, float value) { props[name] = value; }
-		public void SetInt(string name, int value) { props[name] = (float)value; }
-		public void SetVector(string name, Vector4 value) { props[name] = value; }
-		public void SetTexture(string name, Texture value) { props[name] = value; }
-
-		public Color GetColor(string name)
-		{
-			object v;
-			return props.TryGetValue(name, out v) && v is Color ? (Color)v : (name == "_Color" ? Color.white : Color.clear);
-		}
-
-		public float GetFloat(string name)
-		{
-			object v;
-			return props.TryGetValue(name, out v) && v is float ? (float)v : 0f;
-		}
-
-		public int GetInt(string name)
-		{
-			return (int)GetFloat(name);
-		}
-
-		public Vector4 GetVector(string name)
-		{
-			object v;
-			return props.TryGetValue(name, out v) && v is Vector4 ? (Vector4)v : Vector4.zero;
-		}
-
-		public Texture GetTexture(string name)
-		{
-			object v;
-			return props.TryGetValue(name, out v) ? v as Texture : null;
-		}
-
-		public void EnableKeyword(string keyword) { }
-		public void DisableKeyword(string keyword) { }
 	}
 
 	public sealed class AudioClip : Object
@@ -294,14 +105,6 @@ namespace UnityEngine
 		}
 
 		public float length { get { return seconds; } }
-		public int frequency { get { return 44100; } }
-		public int channels { get { return 1; } }
-		public int samples { get { return (int)(seconds * 44100); } }
-
-		public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream)
-		{
-			return new AudioClip(name, frequency > 0 ? lengthSamples / (float)frequency : 0f);
-		}
 	}
 
 	public sealed class PhysicsMaterial2D : Object
@@ -319,18 +122,6 @@ namespace UnityEngine
 
 		public float bounciness { get; set; }
 		public float friction { get; set; }
-	}
-
-	public sealed class Font : Object
-	{
-		public Font()
-		{
-		}
-
-		public Font(string name)
-		{
-			this.name = name;
-		}
 	}
 
 	public class TextAsset : Object
@@ -360,21 +151,7 @@ namespace UnityEngine
 		}
 
 		public string text { get { return content; } }
-		public byte[] bytes { get { return data ?? System.Text.Encoding.UTF8.GetBytes(content); } }
 		public override string ToString() { return content; }
-	}
-
-	public class ScriptableObject : Object
-	{
-		public static T CreateInstance<T>() where T : ScriptableObject
-		{
-			return (T)CreateInstance(typeof(T));
-		}
-
-		public static ScriptableObject CreateInstance(Type type)
-		{
-			return (ScriptableObject)Activator.CreateInstance(type, true);
-		}
 	}
 
 	// Text assets from a "Resources" folder next to the program (or Resources.Folder).
@@ -387,11 +164,6 @@ namespace UnityEngine
 		static string Root
 		{
 			get { return string.IsNullOrEmpty(Folder) ? Path.Combine(AppContext.BaseDirectory, "Resources") : Folder; }
-		}
-
-		public static Object Load(string path)
-		{
-			return Load(path, typeof(TextAsset));
 		}
 
 		public static T Load<T>(string path) where T : Object
@@ -414,28 +186,6 @@ namespace UnityEngine
 				}
 			}
 			return null;
-		}
-
-		public static T[] LoadAll<T>(string path) where T : Object
-		{
-			List<T> found = new List<T>();
-			if (!typeof(T).IsAssignableFrom(typeof(TextAsset)))
-			{
-				return found.ToArray();
-			}
-			string dir = Path.Combine(Root, path ?? "");
-			if (Directory.Exists(dir))
-			{
-				foreach (string file in Directory.GetFiles(dir))
-				{
-					found.Add(new TextAsset(Path.GetFileNameWithoutExtension(file), File.ReadAllBytes(file)) as T);
-				}
-			}
-			return found.ToArray();
-		}
-
-		public static void UnloadAsset(Object assetToUnload)
-		{
 		}
 	}
 }

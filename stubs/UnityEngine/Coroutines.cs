@@ -29,7 +29,7 @@ namespace UnityEngine
 		}
 	}
 
-	// Game time (scaled by Time.timeScale).
+	// Game time.
 	public sealed class WaitForSeconds : YieldInstruction
 	{
 		internal float m_Seconds;
@@ -41,10 +41,6 @@ namespace UnityEngine
 	}
 
 	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
-	}
-
-	public sealed class WaitForFixedUpdate : YieldInstruction
 	{
 	}
 
@@ -100,36 +96,6 @@ namespace UnityEngine
 		public override void Reset()
 		{
 			waitUntil = -1;
-		}
-	}
-
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-
-		public WaitUntil(Func<bool> predicate)
-		{
-			this.predicate = predicate;
-		}
-
-		public override bool keepWaiting
-		{
-			get { return !predicate(); }
-		}
-	}
-
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> predicate;
-
-		public WaitWhile(Func<bool> predicate)
-		{
-			this.predicate = predicate;
-		}
-
-		public override bool keepWaiting
-		{
-			get { return predicate(); }
 		}
 	}
 }

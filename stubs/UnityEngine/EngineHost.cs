@@ -23,7 +23,7 @@ namespace UnityEngine
 	{
 		public const float DefaultFrameTime = 0.05f;
 
-		// Seconds of game time per frame; Time.deltaTime is this times Time.timeScale.
+		// Seconds of game time per frame; Time.deltaTime is this.
 		public static float FrameTime = DefaultFrameTime;
 
 		// Exceptions thrown by game callbacks are logged (as the engine does) and kept here; set
@@ -43,11 +43,9 @@ namespace UnityEngine
 		static readonly List<Component> tickers = new List<Component>();
 		static readonly List<Coroutine> routines = new List<Coroutine>();
 		static readonly List<PendingDestroy> destroys = new List<PendingDestroy>();
-		static readonly List<PendingInvoke> invokes = new List<PendingInvoke>();
 		static readonly Dictionary<Type, Life> lives = new Dictionary<Type, Life>();
 		static bool inFrame;
 		static bool quitSent;
-		static GameObject prefabHolder;
 		static Vector2 dragPress;
 		static Vector2 dragLast;
 
@@ -55,15 +53,6 @@ namespace UnityEngine
 		{
 			public Object target;
 			public double due;
-		}
-
-		class PendingInvoke
-		{
-			public MonoBehaviour owner;
-			public string method;
-			public double due;
-			public float repeat;
-			public bool cancelled;
 		}
 
 		// The lifecycle methods a MonoBehaviour type declares (any access, inherited ones too).
@@ -100,11 +89,6 @@ namespace UnityEngine
 		public static bool InFrame
 		{
 			get { return inFrame; }
-		}
-
-		public static int FrameCount
-		{
-			get { return Time.frameCount; }
 		}
 
 		// ---- The frame loop ----
@@ -147,7 +131,6 @@ namespace UnityEngine
 						}
 					}
 				}
-				RunInvokes();
 				RunRoutines(false);
 				foreach (Component c in tickers.ToArray())
 				{
@@ -183,16 +166,6 @@ namespace UnityEngine
 			{
 				inFrame = false;
 				Input.EndFrame();
-			}
-		}
-
-		// Runs ceil(seconds / FrameTime) frames.
-		public static void Step(float seconds)
-		{
-			int frames = (int)Math.Ceiling(seconds / (double)FrameTime - 1e-6);
-			for (int i = 0; i < frames && !Quitting; i++)
-			{
-				Frame();
 			}
 		}
 
@@ -284,11 +257,6 @@ namespace UnityEngine
 			return taken;
 		}
 
-		public static bool PointerDown(GameObject go)
-		{
-			return PointerDown(go, Input.mousePosition);
-		}
-
 		public static bool PointerDown(GameObject go, Vector2 position)
 		{
 			PointerEventData data = NewPointer(position);
@@ -296,11 +264,6 @@ namespace UnityEngine
 			data.pressPosition = position;
 			data.eligibleForClick = true;
 			return ExecuteEvents.Execute(go, data, ExecuteEvents.pointerDownHandler);
-		}
-
-		public static bool PointerUp(GameObject go)
-		{
-			return PointerUp(go, Input.mousePosition);
 		}
 
 		public static bool PointerUp(GameObject go, Vector2 position)
@@ -352,48 +315,7 @@ namespace UnityEngine
 			return data;
 		}
 
-		// ---- Prefabs ----
-
-		// An inactive root object kept across scene loads. Prefabs built in code are put under it,
-		// so their scripts do not run and Find does not see them; Instantiate(prefab[, parent])
-		// gives an active copy, as instantiating a prefab asset does.
-		public static Transform PrefabRoot
-		{
-			get
-			{
-				if (prefabHolder == null)
-				{
-					prefabHolder = new GameObject("[Prefabs]");
-					prefabHolder.SetActive(false);
-					prefabHolder.keepOnLoad = true;
-				}
-				return prefabHolder.transform;
-			}
-		}
-
 		// ---- Finding ----
-
-		// The object's path from its root, e.g. "Canvas/Panel/Label".
-		public static string PathOf(GameObject go)
-		{
-			if (ReferenceEquals(go, null))
-			{
-				return null;
-			}
-			string path = go.name;
-			for (Transform t = go.transform.parentT; t != null; t = t.parentT)
-			{
-				path = t.owner.name + "/" + path;
-			}
-			return path;
-		}
-
-		// An object, active or not, by name or by path "Parent/Child/Grand" (a leading "/" means
-		// from a root). Roots are searched first, then deeper levels; prefabs are not searched.
-		public static GameObject Find(string nameOrPath)
-		{
-			return FindObject(nameOrPath, false);
-		}
 
 		public static IReadOnlyList<GameObject> AllObjects
 		{
@@ -424,44 +346,6 @@ namespace UnityEngine
 				}
 			}
 			return roots;
-		}
-
-		internal static GameObject FindObject(string path, bool activeOnly)
-		{
-			if (string.IsNullOrEmpty(path))
-			{
-				return null;
-			}
-			bool fromRoot = path.StartsWith("/");
-			string[] parts = path.Trim('/').Split('/');
-			string rest = string.Join("/", parts, 1, parts.Length - 1);
-			List<GameObject> level = Roots();
-			level.RemoveAll(g => ReferenceEquals(g, prefabHolder));
-			while (level.Count > 0)
-			{
-				List<GameObject> next = new List<GameObject>();
-				foreach (GameObject start in level)
-				{
-					if (start.name == parts[0])
-					{
-						Transform t = parts.Length == 1 ? start.transform : start.transform.Find(rest);
-						if (t != null && (!activeOnly || t.owner.activeInHierarchy))
-						{
-							return t.owner;
-						}
-					}
-					foreach (Transform child in start.transform.children)
-					{
-						next.Add(child.owner);
-					}
-				}
-				if (fromRoot)
-				{
-					break;
-				}
-				level = next;
-			}
-			return null;
 		}
 
 		// ---- Reset ----
@@ -508,7 +392,6 @@ namespace UnityEngine
 			tickers.Clear();
 			routines.Clear();
 			destroys.Clear();
-			invokes.Clear();
 			inFrame = false;
 			quitSent = false;
 			Quitting = false;
@@ -517,7 +400,6 @@ namespace UnityEngine
 			FrameTime = DefaultFrameTime;
 			dragPress = Vector2.zero;
 			dragLast = Vector2.zero;
-			prefabHolder = null;
 			Time.Reset();
 			Input.Reset();
 			Screen.Reset();
@@ -783,7 +665,6 @@ namespace UnityEngine
 					if (mb != null && !mb.isDestroyed)
 					{
 						StopRoutines(mb, r => true);
-						CancelInvokes(mb, null);
 						if (mb.awoken)
 						{
 							Life life = LifeOf(mb);
@@ -827,7 +708,6 @@ namespace UnityEngine
 			{
 				CallDisable(mb);
 				StopRoutines(mb, r => true);
-				CancelInvokes(mb, null);
 				if (mb.awoken)
 				{
 					Life life = LifeOf(mb);
@@ -850,7 +730,6 @@ namespace UnityEngine
 			behaviours.RemoveAll(b => b.isDestroyed);
 			tickers.RemoveAll(c => c.isDestroyed);
 			routines.RemoveAll(r => r.done);
-			invokes.RemoveAll(i => i.cancelled);
 		}
 
 		// ---- Coroutines ----
@@ -979,71 +858,6 @@ namespace UnityEngine
 				{
 					c.done = true;
 				}
-			}
-		}
-
-		// ---- Invoke ----
-
-		internal static void AddInvoke(MonoBehaviour owner, string method, float time, float repeat)
-		{
-			invokes.Add(new PendingInvoke { owner = owner, method = method, due = Time.timeD + time, repeat = repeat });
-		}
-
-		internal static void CancelInvokes(MonoBehaviour owner, string method)
-		{
-			foreach (PendingInvoke i in invokes)
-			{
-				if (ReferenceEquals(i.owner, owner) && (method == null || i.method == method))
-				{
-					i.cancelled = true;
-				}
-			}
-		}
-
-		internal static bool IsInvoking(MonoBehaviour owner, string method)
-		{
-			foreach (PendingInvoke i in invokes)
-			{
-				if (!i.cancelled && ReferenceEquals(i.owner, owner) && (method == null || i.method == method))
-				{
-					return true;
-				}
-			}
-			return false;
-		}
-
-		static void RunInvokes()
-		{
-			foreach (PendingInvoke i in invokes.ToArray())
-			{
-				if (i.cancelled)
-				{
-					continue;
-				}
-				if (i.owner.isDestroyed)
-				{
-					i.cancelled = true;
-					continue;
-				}
-				if (Time.timeD + 1e-6 < i.due || !i.owner.owner.activeInHierarchy)
-				{
-					continue;
-				}
-				if (i.repeat > 0f)
-				{
-					i.due += i.repeat;
-				}
-				else
-				{
-					i.cancelled = true;
-				}
-				MethodInfo m = Reflect.FindMethod(i.owner.GetType(), i.method, 0);
-				if (m == null)
-				{
-					Debug.LogError("Trying to Invoke method: " + i.owner.GetType().Name + "." + i.method + " couldn't be called.");
-					continue;
-				}
-				Invoke(i.owner, m, Reflect.Args(m, null));
 			}
 		}
 	}

@@ -8,23 +8,11 @@ namespace UnityEngine.Events
 	public delegate void UnityAction();
 	public delegate void UnityAction<T0>(T0 arg0);
 	public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
-	public delegate void UnityAction<T0, T1, T2>(T0 arg0, T1 arg1, T2 arg2);
 
 	[Serializable]
 	public abstract class UnityEventBase
 	{
 		internal List<Delegate> listeners = new List<Delegate>();
-
-		// Listener count (the stand-in's own; the engine only counts persistent ones).
-		public int ListenerCount
-		{
-			get { return listeners.Count; }
-		}
-
-		public void RemoveAllListeners()
-		{
-			listeners.Clear();
-		}
 
 		internal void Add(Delegate d)
 		{
@@ -33,18 +21,12 @@ namespace UnityEngine.Events
 				listeners.Add(d);
 			}
 		}
-
-		internal void Remove(Delegate d)
-		{
-			listeners.RemoveAll(x => x.Equals(d));
-		}
 	}
 
 	[Serializable]
 	public class UnityEvent : UnityEventBase
 	{
 		public void AddListener(UnityAction call) { Add(call); }
-		public void RemoveListener(UnityAction call) { Remove(call); }
 
 		public void Invoke()
 		{
@@ -59,43 +41,12 @@ namespace UnityEngine.Events
 	public class UnityEvent<T0> : UnityEventBase
 	{
 		public void AddListener(UnityAction<T0> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0> call) { Remove(call); }
 
 		public void Invoke(T0 arg0)
 		{
 			foreach (Delegate d in listeners.ToArray())
 			{
 				((UnityAction<T0>)d)(arg0);
-			}
-		}
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0, T1> call) { Remove(call); }
-
-		public void Invoke(T0 arg0, T1 arg1)
-		{
-			foreach (Delegate d in listeners.ToArray())
-			{
-				((UnityAction<T0, T1>)d)(arg0, arg1);
-			}
-		}
-	}
-
-	[Serializable]
-	public class UnityEvent<T0, T1, T2> : UnityEventBase
-	{
-		public void AddListener(UnityAction<T0, T1, T2> call) { Add(call); }
-		public void RemoveListener(UnityAction<T0, T1, T2> call) { Remove(call); }
-
-		public void Invoke(T0 arg0, T1 arg1, T2 arg2)
-		{
-			foreach (Delegate d in listeners.ToArray())
-			{
-				((UnityAction<T0, T1, T2>)d)(arg0, arg1, arg2);
 			}
 		}
 	}

@@ -58,16 +58,6 @@ namespace UnityEngine
 			set { tagName = string.IsNullOrEmpty(value) ? "Untagged" : value; }
 		}
 
-		public bool CompareTag(string tag)
-		{
-			return tagName == tag;
-		}
-
-		public Scene scene
-		{
-			get { return keepOnLoad || (tr.root.gameObject.keepOnLoad) ? SceneManager.DontDestroyScene() : SceneManager.GetActiveScene(); }
-		}
-
 		// ---- Activation ----
 
 		public bool activeSelf
@@ -205,47 +195,10 @@ namespace UnityEngine
 			return null;
 		}
 
-		public Component GetComponent(string type)
-		{
-			foreach (Component c in components)
-			{
-				if (!c.isDestroyed && (c.GetType().Name == type || c.GetType().FullName == type))
-				{
-					return c;
-				}
-			}
-			return null;
-		}
-
-		public bool TryGetComponent<T>(out T component)
-		{
-			component = GetComponent<T>();
-			return component != null;
-		}
-
 		public T[] GetComponents<T>()
 		{
 			List<T> found = new List<T>();
 			CollectOwn(found);
-			return found.ToArray();
-		}
-
-		public void GetComponents<T>(List<T> results)
-		{
-			results.Clear();
-			CollectOwn(results);
-		}
-
-		public Component[] GetComponents(Type type)
-		{
-			List<Component> found = new List<Component>();
-			foreach (Component c in components)
-			{
-				if (type.IsInstanceOfType(c) && !c.isDestroyed)
-				{
-					found.Add(c);
-				}
-			}
 			return found.ToArray();
 		}
 
@@ -260,49 +213,11 @@ namespace UnityEngine
 			}
 		}
 
-		// Self first, then children depth first; inactive objects only when asked for.
-		public T GetComponentInChildren<T>()
-		{
-			return GetComponentInChildren<T>(false);
-		}
-
-		public T GetComponentInChildren<T>(bool includeInactive)
-		{
-			if (includeInactive || activeInHierarchy)
-			{
-				T own = GetComponent<T>();
-				if (own != null)
-				{
-					return own;
-				}
-			}
-			foreach (Transform child in tr.children)
-			{
-				T found = child.owner.GetComponentInChildren<T>(includeInactive);
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return default(T);
-		}
-
-		public T[] GetComponentsInChildren<T>()
-		{
-			return GetComponentsInChildren<T>(false);
-		}
-
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
 			List<T> found = new List<T>();
 			CollectInChildren(found, includeInactive);
 			return found.ToArray();
-		}
-
-		public void GetComponentsInChildren<T>(bool includeInactive, List<T> results)
-		{
-			results.Clear();
-			CollectInChildren(results, includeInactive);
 		}
 
 		void CollectInChildren<T>(List<T> into, bool includeInactive)
@@ -315,36 +230,6 @@ namespace UnityEngine
 			{
 				child.owner.CollectInChildren(into, includeInactive);
 			}
-		}
-
-		public T GetComponentInParent<T>()
-		{
-			for (Transform t = tr; t != null; t = t.parentT)
-			{
-				if (!t.owner.activeInHierarchy)
-				{
-					continue;
-				}
-				T found = t.owner.GetComponent<T>();
-				if (found != null)
-				{
-					return found;
-				}
-			}
-			return default(T);
-		}
-
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			List<T> found = new List<T>();
-			for (Transform t = tr; t != null; t = t.parentT)
-			{
-				if (includeInactive || t.owner.activeInHierarchy)
-				{
-					t.owner.CollectOwn(found);
-				}
-			}
-			return found.ToArray();
 		}
 
 		// ---- Messages ----
@@ -367,70 +252,6 @@ namespace UnityEngine
 		public void SendMessage(string methodName, object value, SendMessageOptions options)
 		{
 			EngineHost.SendMessageTo(this, methodName, value, true, options);
-		}
-
-		public void BroadcastMessage(string methodName, object parameter = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = BroadcastInner(methodName, parameter, parameter != null);
-			if (!any && options == SendMessageOptions.RequireReceiver)
-			{
-				Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
-			}
-		}
-
-		bool BroadcastInner(string methodName, object parameter, bool hasArg)
-		{
-			bool any = EngineHost.SendMessageTo(this, methodName, parameter, hasArg, SendMessageOptions.DontRequireReceiver);
-			foreach (Transform child in tr.children.ToArray())
-			{
-				any |= child.owner.BroadcastInner(methodName, parameter, hasArg);
-			}
-			return any;
-		}
-
-		public void SendMessageUpwards(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			bool any = false;
-			for (Transform t = tr; t != null; t = t.parentT)
-			{
-				any |= EngineHost.SendMessageTo(t.owner, methodName, value, value != null, SendMessageOptions.DontRequireReceiver);
-			}
-			if (!any && options == SendMessageOptions.RequireReceiver)
-			{
-				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-			}
-		}
-
-		// ---- Finding ----
-
-		// An active object by name, or by path "Parent/Child" ("/Root/Child" for a root).
-		public static GameObject Find(string name)
-		{
-			return EngineHost.FindObject(name, true);
-		}
-
-		public static GameObject FindWithTag(string tag)
-		{
-			return FindGameObjectWithTag(tag);
-		}
-
-		public static GameObject FindGameObjectWithTag(string tag)
-		{
-			GameObject[] all = FindGameObjectsWithTag(tag);
-			return all.Length > 0 ? all[0] : null;
-		}
-
-		public static GameObject[] FindGameObjectsWithTag(string tag)
-		{
-			List<GameObject> found = new List<GameObject>();
-			foreach (GameObject go in EngineHost.LiveObjects())
-			{
-				if (go.activeInHierarchy && go.tagName == tag)
-				{
-					found.Add(go);
-				}
-			}
-			return found.ToArray();
 		}
 	}
 }

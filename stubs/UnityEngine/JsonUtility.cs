@@ -11,25 +11,5 @@ namespace UnityEngine
 		{
 			return JsonConvert.DeserializeObject<T>(json);
 		}
-
-		public static object FromJson(string json, Type type)
-		{
-			return JsonConvert.DeserializeObject(json, type);
-		}
-
-		public static void FromJsonOverwrite(string json, object objectToOverwrite)
-		{
-			JsonConvert.PopulateObject(json, objectToOverwrite);
-		}
-
-		public static string ToJson(object obj)
-		{
-			return ToJson(obj, false);
-		}
-
-		public static string ToJson(object obj, bool prettyPrint)
-		{
-			return JsonConvert.SerializeObject(obj, prettyPrint ? Formatting.Indented : Formatting.None);
-		}
 	}
 }

@@ -25,13 +25,6 @@ namespace UnityEngine
 			set { objectName = value; }
 		}
 
-		public HideFlags hideFlags { get; set; }
-
-		public int GetInstanceID()
-		{
-			return instanceId;
-		}
-
 		internal static bool IsAlive(Object o)
 		{
 			return !ReferenceEquals(o, null) && !o.isDestroyed;
@@ -92,24 +85,9 @@ namespace UnityEngine
 			return Cloner.Clone(original, null, false, false, Vector3.zero, Quaternion.identity);
 		}
 
-		public static Object Instantiate(Object original, Transform parent)
-		{
-			return Cloner.Clone(original, parent, false, false, Vector3.zero, Quaternion.identity);
-		}
-
 		public static Object Instantiate(Object original, Transform parent, bool instantiateInWorldSpace)
 		{
 			return Cloner.Clone(original, parent, instantiateInWorldSpace, false, Vector3.zero, Quaternion.identity);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			return Cloner.Clone(original, null, true, true, position, rotation);
-		}
-
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent)
-		{
-			return Cloner.Clone(original, parent, true, true, position, rotation);
 		}
 
 		public static T Instantiate<T>(T original) where T : Object
@@ -117,24 +95,9 @@ namespace UnityEngine
 			return (T)Instantiate((Object)original);
 		}
 
-		public static T Instantiate<T>(T original, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, parent);
-		}
-
 		public static T Instantiate<T>(T original, Transform parent, bool worldPositionStays) where T : Object
 		{
 			return (T)Instantiate((Object)original, parent, worldPositionStays);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation);
-		}
-
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object
-		{
-			return (T)Instantiate((Object)original, position, rotation, parent);
 		}
 
 		// ---- Destroy ----
@@ -152,20 +115,6 @@ namespace UnityEngine
 				return;
 			}
 			EngineHost.QueueDestroy(obj, t);
-		}
-
-		public static void DestroyImmediate(Object obj)
-		{
-			if (!IsAlive(obj))
-			{
-				return;
-			}
-			EngineHost.DestroyNow(obj);
-		}
-
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets)
-		{
-			DestroyImmediate(obj);
 		}
 
 		public static void DontDestroyOnLoad(Object target)
@@ -214,37 +163,6 @@ namespace UnityEngine
 			}
 			return found.ToArray();
 		}
-
-		public static Object FindObjectOfType(Type type)
-		{
-			foreach (GameObject go in EngineHost.LiveObjects())
-			{
-				if (!go.activeInHierarchy)
-				{
-					continue;
-				}
-				Component c = go.GetComponent(type);
-				if (c != null)
-				{
-					return c;
-				}
-			}
-			return null;
-		}
-	}
-
-	[Flags]
-	public enum HideFlags
-	{
-		None = 0,
-		HideInHierarchy = 1,
-		HideInInspector = 2,
-		DontSaveInEditor = 4,
-		NotEditable = 8,
-		DontSaveInBuild = 16,
-		DontUnloadUnusedAsset = 32,
-		DontSave = 52,
-		HideAndDontSave = 61
 	}
 
 	public enum SendMessageOptions

@@ -43,23 +43,15 @@ namespace UnityEngine
 		}
 
 		public static void SetInt(string key, int value) { Set(key, value); }
-		public static void SetFloat(string key, float value) { Set(key, value); }
 		public static void SetString(string key, string value) { Set(key, value ?? ""); }
 
 		public static int GetInt(string key) { return GetInt(key, 0); }
-		public static float GetFloat(string key) { return GetFloat(key, 0f); }
 		public static string GetString(string key) { return GetString(key, ""); }
 
 		public static int GetInt(string key, int defaultValue)
 		{
 			object v = Get(key);
 			return v is int ? (int)v : defaultValue;
-		}
-
-		public static float GetFloat(string key, float defaultValue)
-		{
-			object v = Get(key);
-			return v is float ? (float)v : defaultValue;
 		}
 
 		public static string GetString(string key, string defaultValue)
@@ -81,13 +73,6 @@ namespace UnityEngine
 			{
 				Write();
 			}
-		}
-
-		public static void DeleteAll()
-		{
-			Load();
-			values.Clear();
-			Write();
 		}
 
 		public static void Save()
@@ -223,14 +208,6 @@ namespace UnityEngine
 				}
 			}
 			return sb.ToString();
-		}
-	}
-
-	public class PlayerPrefsException : Exception
-	{
-		public PlayerPrefsException(string error)
-			: base(error)
-		{
 		}
 	}
 }

@@ -11,8 +11,7 @@ namespace UnityEngine.SceneManagement
 {
 	public enum LoadSceneMode
 	{
-		Single = 0,
-		Additive = 1
+		Single = 0
 	}
 
 	public struct Scene
@@ -27,32 +26,6 @@ namespace UnityEngine.SceneManagement
 		}
 
 		public string name { get { return sceneName; } }
-		public string path { get { return sceneName == null ? null : "Assets/Scenes/" + sceneName + ".unity"; } }
-		public int buildIndex { get { return keptObjects ? -1 : SceneManager.BuildIndexOf(sceneName); } }
-		public bool isLoaded { get { return sceneName != null; } }
-		public bool IsValid() { return sceneName != null; }
-
-		public int rootCount
-		{
-			get { return GetRootGameObjects().Length; }
-		}
-
-		public GameObject[] GetRootGameObjects()
-		{
-			List<GameObject> roots = new List<GameObject>();
-			if (sceneName == null)
-			{
-				return roots.ToArray();
-			}
-			foreach (GameObject go in EngineHost.Roots())
-			{
-				if (go.keepOnLoad == keptObjects)
-				{
-					roots.Add(go);
-				}
-			}
-			return roots.ToArray();
-		}
 
 		public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName && a.keptObjects == b.keptObjects; }
 		public static bool operator !=(Scene a, Scene b) { return !(a == b); }
@@ -69,35 +42,15 @@ namespace UnityEngine.SceneManagement
 		// Builds the named scene's objects (set by the host).
 		public static Action<string> SceneBuilder;
 
-		// Scene names by build index, for LoadScene(int) (set by the host if it is used).
+		// Scene names by build index (set by the host).
 		public static readonly List<string> BuildScenes = new List<string>();
 
 		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
 		public static event UnityAction<Scene> sceneUnloaded;
 
-		public static int sceneCount
-		{
-			get { return active != null ? 1 : 0; }
-		}
-
-		public static int sceneCountInBuildSettings
-		{
-			get { return BuildScenes.Count; }
-		}
-
 		public static Scene GetActiveScene()
 		{
 			return new Scene(active, false);
-		}
-
-		internal static Scene DontDestroyScene()
-		{
-			return new Scene("DontDestroyOnLoad", true);
-		}
-
-		internal static int BuildIndexOf(string name)
-		{
-			return name == null ? -1 : BuildScenes.IndexOf(name);
 		}
 
 		public static void LoadScene(string sceneName)
@@ -113,16 +66,6 @@ namespace UnityEngine.SceneManagement
 				return;
 			}
 			Load(sceneName);
-		}
-
-		public static void LoadScene(int sceneBuildIndex)
-		{
-			if (sceneBuildIndex < 0 || sceneBuildIndex >= BuildScenes.Count)
-			{
-				Debug.LogError("Cannot load scene: Invalid scene index " + sceneBuildIndex);
-				return;
-			}
-			LoadScene(BuildScenes[sceneBuildIndex]);
 		}
 
 		// Runs a load asked for during the frame (EngineHost calls it at the end of the frame).

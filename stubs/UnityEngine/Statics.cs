@@ -16,21 +16,10 @@ namespace UnityEngine
 
 		public static float time { get { return (float)timeD; } }
 		public static float deltaTime { get { return EngineHost.FrameTime * scale; } }
-		public static float unscaledTime { get { return (float)unscaledD; } }
 		public static float unscaledDeltaTime { get { return EngineHost.FrameTime; } }
-		public static float smoothDeltaTime { get { return deltaTime; } }
 		public static float realtimeSinceStartup { get { return (float)realD; } }
-		public static float timeSinceLevelLoad { get { return (float)(timeD - levelLoadD); } }
-		public static float fixedTime { get { return (float)timeD; } }
 		public static float fixedDeltaTime { get; set; } = 0.02f;
-		public static float maximumDeltaTime { get; set; } = 0.3333333f;
 		public static int frameCount { get; private set; }
-
-		public static float timeScale
-		{
-			get { return scale; }
-			set { scale = Math.Max(0f, value); }
-		}
 
 		internal static void BeginFrame()
 		{
@@ -68,23 +57,9 @@ namespace UnityEngine
 		static Vector3 mouse;
 
 		public static Vector3 mousePosition { get { return mouse; } }
-		public static bool anyKey { get { return keysHeld.Count > 0 || keysDown.Count > 0 || buttonsHeld.Count > 0 || buttonsDown.Count > 0; } }
-		public static bool anyKeyDown { get { return keysDown.Count > 0 || buttonsDown.Count > 0; } }
-		public static int touchCount { get { return 0; } }
-		public static bool touchSupported { get { return true; } }
-		public static bool multiTouchEnabled { get; set; } = true;
 
 		public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-		public static bool GetKey(KeyCode key) { return keysHeld.Contains(key) || keysDown.Contains(key); }
-		public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
 		public static bool GetMouseButtonDown(int button) { return buttonsDown.Contains(button); }
-		public static bool GetMouseButton(int button) { return buttonsHeld.Contains(button) || buttonsDown.Contains(button); }
-		public static bool GetMouseButtonUp(int button) { return buttonsUp.Contains(button); }
-		public static float GetAxis(string axisName) { return 0f; }
-		public static float GetAxisRaw(string axisName) { return 0f; }
-		public static bool GetButtonDown(string buttonName) { return false; }
-		public static bool GetButton(string buttonName) { return false; }
-		public static bool GetButtonUp(string buttonName) { return false; }
 
 		// ---- Host setters (the stand-in's own) ----
 
@@ -92,28 +67,6 @@ namespace UnityEngine
 		public static void PressKey(KeyCode key)
 		{
 			keysDown.Add(key);
-		}
-
-		// Holds or releases a key (GetKey); releasing gives GetKeyUp for one frame.
-		public static void SetKey(KeyCode key, bool held)
-		{
-			if (held)
-			{
-				if (keysHeld.Add(key))
-				{
-					keysDown.Add(key);
-				}
-			}
-			else if (keysHeld.Remove(key))
-			{
-				keysUp.Add(key);
-			}
-		}
-
-		// The button is down for the next frame only.
-		public static void PressMouseButton(int button)
-		{
-			buttonsDown.Add(button);
 		}
 
 		public static void SetMouseButton(int button, bool held)
@@ -268,11 +221,8 @@ namespace UnityEngine
 
 		public static int width { get { return w; } }
 		public static int height { get { return h; } }
-		public static float dpi { get { return 420f; } }
 		public static bool fullScreen { get; set; } = true;
 		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
-		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-		public static Rect safeArea { get { return new Rect(0f, 0f, w, h); } }
 
 		// The host sets the resolution the game sees.
 		public static void SetResolution(int width, int height, bool fullscreen)
@@ -293,84 +243,35 @@ namespace UnityEngine
 
 	public enum ScreenOrientation
 	{
-		Unknown = 0,
-		Portrait = 1,
-		PortraitUpsideDown = 2,
-		LandscapeLeft = 3,
-		LandscapeRight = 4,
-		AutoRotation = 5
-	}
-
-	public sealed class SleepTimeout
-	{
-		public const int NeverSleep = -1;
-		public const int SystemSetting = -2;
+		Portrait = 1
 	}
 
 	public enum RuntimePlatform
 	{
-		OSXEditor = 0,
-		OSXPlayer = 1,
-		WindowsPlayer = 2,
-		WindowsEditor = 7,
-		IPhonePlayer = 8,
-		Android = 11,
-		LinuxPlayer = 13,
-		LinuxEditor = 16,
-		WebGLPlayer = 17
+		Android = 11
 	}
 
 	public enum SystemLanguage
 	{
-		Afrikaans = 0,
 		Arabic = 1,
-		Basque = 2,
-		Belarusian = 3,
-		Bulgarian = 4,
-		Catalan = 5,
 		Chinese = 6,
-		Czech = 7,
-		Danish = 8,
 		Dutch = 9,
 		English = 10,
-		Estonian = 11,
-		Faroese = 12,
-		Finnish = 13,
 		French = 14,
 		German = 15,
-		Greek = 16,
-		Hebrew = 17,
-		Icelandic = 19,
-		Indonesian = 20,
 		Italian = 21,
 		Japanese = 22,
 		Korean = 23,
-		Latvian = 24,
-		Lithuanian = 25,
-		Norwegian = 26,
-		Polish = 27,
 		Portuguese = 28,
-		Romanian = 29,
 		Russian = 30,
-		SerboCroatian = 31,
-		Slovak = 32,
-		Slovenian = 33,
 		Spanish = 34,
-		Swedish = 35,
-		Thai = 36,
 		Turkish = 37,
-		Ukrainian = 38,
-		Vietnamese = 39,
 		ChineseSimplified = 40,
-		ChineseTraditional = 41,
-		Unknown = 42,
-		Hungarian = 18
+		ChineseTraditional = 41
 	}
 
 	public enum NetworkReachability
 	{
-		NotReachable = 0,
-		ReachableViaCarrierDataNetwork = 1,
 		ReachableViaLocalAreaNetwork = 2
 	}
 
@@ -380,30 +281,7 @@ namespace UnityEngine
 		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
 		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static string version { get; set; } = "1.0";
-		public static string identifier { get; set; } = "com.example.game";
-		public static string productName { get; set; } = "Game";
-		public static string companyName { get; set; } = "Company";
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool runInBackground { get; set; }
-
-		public static bool isEditor
-		{
-			get { return platform == RuntimePlatform.WindowsEditor || platform == RuntimePlatform.OSXEditor || platform == RuntimePlatform.LinuxEditor; }
-		}
-
-		public static bool isMobilePlatform
-		{
-			get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; }
-		}
-
-		public static bool isPlaying { get { return true; } }
-		public static bool isFocused { get { return true; } }
-
-		public static string persistentDataPath { get { return PlayerPrefs.Folder; } }
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
-		public static string streamingAssetsPath { get { return System.IO.Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
-		public static string temporaryCachePath { get { return System.IO.Path.GetTempPath(); } }
 
 		public static void OpenURL(string url)
 		{
@@ -415,11 +293,6 @@ namespace UnityEngine
 		{
 			Console.Out.WriteLine("Application.Quit");
 			EngineHost.RequestQuit();
-		}
-
-		public static void Quit(int exitCode)
-		{
-			Quit();
 		}
 
 		internal static void Reset()
@@ -436,8 +309,6 @@ namespace UnityEngine
 		// Suppresses all Debug output.
 		public static bool Quiet;
 
-		public static bool isDebugBuild { get { return true; } }
-
 		static void Write(string prefix, object message)
 		{
 			if (Quiet)
@@ -448,39 +319,8 @@ namespace UnityEngine
 		}
 
 		public static void Log(object message) { Write("", message); }
-		public static void Log(object message, Object context) { Write("", message); }
-		public static void LogFormat(string format, params object[] args) { Write("", string.Format(format, args)); }
-		public static void LogFormat(Object context, string format, params object[] args) { Write("", string.Format(format, args)); }
-		public static void LogWarning(object message) { Write("Warning: ", message); }
-		public static void LogWarning(object message, Object context) { Write("Warning: ", message); }
-		public static void LogWarningFormat(string format, params object[] args) { Write("Warning: ", string.Format(format, args)); }
 		public static void LogError(object message) { Write("Error: ", message); }
 		public static void LogError(object message, Object context) { Write("Error: ", message); }
-		public static void LogErrorFormat(string format, params object[] args) { Write("Error: ", string.Format(format, args)); }
 		public static void LogException(Exception exception) { Write("Exception: ", exception); }
-		public static void LogException(Exception exception, Object context) { Write("Exception: ", exception); }
-
-		public static void Assert(bool condition)
-		{
-			if (!condition)
-			{
-				Write("Assertion failed", "");
-			}
-		}
-
-		public static void Assert(bool condition, object message)
-		{
-			if (!condition)
-			{
-				Write("Assertion failed: ", message);
-			}
-		}
-
-		public static void DrawLine(Vector3 start, Vector3 end) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-		public static void DrawRay(Vector3 start, Vector3 dir) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-		public static void Break() { }
 	}
 }

@@ -72,35 +72,9 @@ namespace UnityEngine
 			get { return parentT == null ? lscale : Vector3.Scale(parentT.lossyScale, lscale); }
 		}
 
-		public Vector3 right
-		{
-			get { return rotation * Vector3.right; }
-		}
-
-		public Vector3 up
-		{
-			get { return rotation * Vector3.up; }
-		}
-
-		public Vector3 forward
-		{
-			get { return rotation * Vector3.forward; }
-		}
-
-		public void SetPositionAndRotation(Vector3 position, Quaternion rotation)
-		{
-			this.position = position;
-			this.rotation = rotation;
-		}
-
 		public Vector3 TransformPoint(Vector3 p)
 		{
 			return position + rotation * Vector3.Scale(lossyScale, p);
-		}
-
-		public Vector3 TransformPoint(float x, float y, float z)
-		{
-			return TransformPoint(new Vector3(x, y, z));
 		}
 
 		public Vector3 InverseTransformPoint(Vector3 p)
@@ -111,21 +85,6 @@ namespace UnityEngine
 		public Vector3 TransformDirection(Vector3 d)
 		{
 			return rotation * d;
-		}
-
-		public Vector3 InverseTransformDirection(Vector3 d)
-		{
-			return Quaternion.Inverse(rotation) * d;
-		}
-
-		public Vector3 TransformVector(Vector3 v)
-		{
-			return rotation * Vector3.Scale(lossyScale, v);
-		}
-
-		public Vector3 InverseTransformVector(Vector3 v)
-		{
-			return DivideScale(Quaternion.Inverse(rotation) * v, lossyScale);
 		}
 
 		static Vector3 DivideScale(Vector3 v, Vector3 s)
@@ -157,16 +116,6 @@ namespace UnityEngine
 			Translate(new Vector3(x, y, z), Space.Self);
 		}
 
-		public void Translate(float x, float y, float z, Space relativeTo)
-		{
-			Translate(new Vector3(x, y, z), relativeTo);
-		}
-
-		public void Translate(Vector3 translation, Transform relativeTo)
-		{
-			position += relativeTo != null ? relativeTo.TransformDirection(translation) : translation;
-		}
-
 		public void Rotate(Vector3 eulers)
 		{
 			Rotate(eulers, Space.Self);
@@ -185,45 +134,12 @@ namespace UnityEngine
 			}
 		}
 
-		public void Rotate(float xAngle, float yAngle, float zAngle)
-		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle), Space.Self);
-		}
-
-		public void Rotate(float xAngle, float yAngle, float zAngle, Space relativeTo)
-		{
-			Rotate(new Vector3(xAngle, yAngle, zAngle), relativeTo);
-		}
-
-		public void Rotate(Vector3 axis, float angle)
-		{
-			Rotate(axis, angle, Space.Self);
-		}
-
-		public void Rotate(Vector3 axis, float angle, Space relativeTo)
-		{
-			Quaternion q = Quaternion.AngleAxis(angle, axis);
-			if (relativeTo == Space.Self)
-			{
-				localRotation = lrot * q;
-			}
-			else
-			{
-				rotation = q * rotation;
-			}
-		}
-
 		// ---- Hierarchy ----
 
 		public Transform parent
 		{
 			get { return parentT; }
 			set { SetParent(value, true); }
-		}
-
-		public void SetParent(Transform p)
-		{
-			SetParent(p, true);
 		}
 
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -324,11 +240,6 @@ namespace UnityEngine
 			return current;
 		}
 
-		public Transform FindChild(string n)
-		{
-			return Find(n);
-		}
-
 		public bool IsChildOf(Transform p)
 		{
 			for (Transform t = this; t != null; t = t.parentT)
@@ -339,40 +250,6 @@ namespace UnityEngine
 				}
 			}
 			return false;
-		}
-
-		public void DetachChildren()
-		{
-			foreach (Transform child in children.ToArray())
-			{
-				child.SetParent(null, true);
-			}
-		}
-
-		public int GetSiblingIndex()
-		{
-			return parentT != null ? parentT.children.IndexOf(this) : 0;
-		}
-
-		public void SetSiblingIndex(int index)
-		{
-			if (parentT == null)
-			{
-				return;
-			}
-			List<Transform> list = parentT.children;
-			list.Remove(this);
-			list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-		}
-
-		public void SetAsFirstSibling()
-		{
-			SetSiblingIndex(0);
-		}
-
-		public void SetAsLastSibling()
-		{
-			SetSiblingIndex(int.MaxValue);
 		}
 
 		// Enumerates the children as they are when the loop starts.
@@ -388,14 +265,6 @@ namespace UnityEngine
 		{
 			Horizontal = 0,
 			Vertical = 1
-		}
-
-		public enum Edge
-		{
-			Left = 0,
-			Right = 1,
-			Top = 2,
-			Bottom = 3
 		}
 
 		internal Vector2 aMin = new Vector2(0.5f, 0.5f);
@@ -468,20 +337,6 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector3 anchoredPosition3D
-		{
-			get
-			{
-				Vector2 a = anchoredPosition;
-				return new Vector3(a.x, a.y, lpos.z);
-			}
-			set
-			{
-				anchoredPosition = value;
-				lpos.z = value.z;
-			}
-		}
-
 		public Rect rect
 		{
 			get
@@ -499,71 +354,12 @@ namespace UnityEngine
 			}
 		}
 
-		public Vector2 offsetMin
-		{
-			get { return anchoredPosition - Vector2.Scale(sizeD, piv); }
-			set
-			{
-				Vector2 change = value - offsetMin;
-				sizeD -= change;
-				anchoredPosition += Vector2.Scale(change, Vector2.one - piv);
-			}
-		}
-
-		public Vector2 offsetMax
-		{
-			get { return anchoredPosition + Vector2.Scale(sizeD, Vector2.one - piv); }
-			set
-			{
-				Vector2 change = value - offsetMax;
-				sizeD += change;
-				anchoredPosition += Vector2.Scale(change, piv);
-			}
-		}
-
 		public void SetSizeWithCurrentAnchors(Axis axis, float size)
 		{
 			int i = (int)axis;
 			Vector2 s = sizeD;
 			s[i] = size - ParentSize()[i] * (aMax[i] - aMin[i]);
 			sizeD = s;
-		}
-
-		public void SetInsetAndSizeFromParentEdge(Edge edge, float inset, float size)
-		{
-			int axis = edge == Edge.Top || edge == Edge.Bottom ? 1 : 0;
-			bool fromEnd = edge == Edge.Top || edge == Edge.Right;
-			float anchor = fromEnd ? 1f : 0f;
-			aMin[axis] = anchor;
-			aMax[axis] = anchor;
-			Vector2 s = sizeD;
-			s[axis] = size;
-			sizeD = s;
-			Vector2 a = anchoredPosition;
-			a[axis] = fromEnd ? -inset - size * (1f - piv[axis]) : inset + size * piv[axis];
-			anchoredPosition = a;
-		}
-
-		public void GetLocalCorners(Vector3[] fourCornersArray)
-		{
-			Rect r = rect;
-			fourCornersArray[0] = new Vector3(r.xMin, r.yMin, 0f);
-			fourCornersArray[1] = new Vector3(r.xMin, r.yMax, 0f);
-			fourCornersArray[2] = new Vector3(r.xMax, r.yMax, 0f);
-			fourCornersArray[3] = new Vector3(r.xMax, r.yMin, 0f);
-		}
-
-		public void GetWorldCorners(Vector3[] fourCornersArray)
-		{
-			GetLocalCorners(fourCornersArray);
-			for (int i = 0; i < 4; i++)
-			{
-				fourCornersArray[i] = TransformPoint(fourCornersArray[i]);
-			}
-		}
-
-		public void ForceUpdateRectTransforms()
-		{
 		}
 	}
 
