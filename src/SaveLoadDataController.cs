@@ -152,12 +152,21 @@ public class SaveLoadDataController : MonoBehaviour
             item.SetLevel(PlayerPrefs.GetInt("research_" + item.ID));
         }
 
+        // Boosts come before the pods, which work out their per-second amounts with them.
+        foreach (string boost in PlayerPrefs.GetString("boosts").Split(','))
+        {
+            if (boost != string.Empty)
+            {
+                gc.boostsController.GrantBoost(boost);
+            }
+        }
+
         string site = gc.GetOpenedSceneName();
         for (int i = 0; i < gc.allLevelControllers.Length; i++)
         {
             gc.allLevelControllers[i].hasXMasHat = LoadBool(site + "_hat" + i);
             gc.allLevelControllers[i].hasXMasBeard = LoadBool(site + "_beard" + i);
-            gc.allLevelControllers[i].zombieSkinsBonus = double.Parse(PlayerPrefs.GetString(site + "_skins" + i, "1"), CultureInfo.InvariantCulture);
+            gc.allLevelControllers[i].zombieSkinsBonus = LoadDouble(site + "_skins" + i, 1);
             gc.allLevelControllers[i].SetPodLevel(PlayerPrefs.GetInt(site + "_pod" + i));
         }
         gc.ShowBuiltAndNextPods();
@@ -179,14 +188,6 @@ public class SaveLoadDataController : MonoBehaviour
         gc.notificationStatus = PlayerPrefs.GetInt("notificationStatus");
         gc.returnSinceAwayAmount = LoadDouble("returnSinceAway");
         gc.adController.wolvesTimer = LoadDate("wolvesTimer");
-
-        foreach (string boost in PlayerPrefs.GetString("boosts").Split(','))
-        {
-            if (boost != string.Empty)
-            {
-                gc.boostsController.GrantBoost(boost);
-            }
-        }
 
         foreach (SingleAchievementData achievement in gc.achievementController.allAchievements)
         {
@@ -283,9 +284,14 @@ public class SaveLoadDataController : MonoBehaviour
         PlayerPrefs.SetString(key, value.ToString("R", CultureInfo.InvariantCulture));
     }
 
-    private double LoadDouble(string key)
+    private double LoadDouble(string key, double defaultValue = 0)
     {
-        return double.Parse(PlayerPrefs.GetString(key, "0"), CultureInfo.InvariantCulture);
+        if (!PlayerPrefs.HasKey(key))
+        {
+            return defaultValue;
+        }
+
+        return double.Parse(PlayerPrefs.GetString(key), CultureInfo.InvariantCulture);
     }
 
     private void SaveBool(string key, bool value)

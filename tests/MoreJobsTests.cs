@@ -233,6 +233,7 @@ namespace Tests
 			ChestBase chest = Game.chestController.chestSlots[0].associatedChestBase;
 			ChestBase.ChestRarity rarity = chest.chestRarity;
 			int group = Game.saveLoadDC.aBTestGroup;
+			double perSec = Game.GetPerSecOfAllLevels();
 			Assert.Empty(host.Errors);
 			Restart();
 
@@ -249,6 +250,7 @@ namespace Tests
 			Assert.Equal(1, Game.notificationStatus);
 			Assert.Equal(new[] { "x2" }, Game.boostsController.ownedBoosts);
 			Assert.Equal(2, Game.boostsController.totalMultiplier);
+			Assert.Equal(perSec, Game.GetPerSecOfAllLevels(), 6);
 			Assert.Equal(2, Game.achievementController.GetSingleAchievement("TapTapper").currentProgress);
 			Assert.Equal(group, Game.saveLoadDC.aBTestGroup);
 		}

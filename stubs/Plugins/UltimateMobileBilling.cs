@@ -67,9 +67,6 @@ public class UM_InAppPurchaseManager
 	/// <summary>Product ids asked for, in order.</summary>
 	public readonly List<string> PurchaseRequests = new List<string>();
 
-	/// <summary>Product ids consumed, in order.</summary>
-	public readonly List<string> Consumed = new List<string>();
-
 	public void AddProduct(UM_InAppProduct product)
 	{
 		InAppProducts.Add(product);
@@ -99,9 +96,9 @@ public class UM_InAppPurchaseManager
 		}
 	}
 
+	// Nothing is owned here, so there is nothing to use up.
 	public void Consume(string productId)
 	{
-		Consumed.Add(productId);
 	}
 
 	/// <summary>

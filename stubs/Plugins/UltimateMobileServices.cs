@@ -120,11 +120,8 @@ public class UM_GameServiceManager : SA.Common.Pattern.Singleton<UM_GameServiceM
 
 public class UM_NotificationController : SA.Common.Pattern.Singleton<UM_NotificationController>
 {
-	/// <summary>How many times all local notifications were cancelled.</summary>
-	public int CancelAllCount;
-
+	// The device notifications are the Simple Android plug-in's; this service schedules none of its own.
 	public void CancelAllLocalNotifications()
 	{
-		CancelAllCount++;
 	}
 }
