@@ -284,12 +284,26 @@ namespace Host
 				output.WriteLine("error: nothing named '" + name + "'");
 				return null;
 			}
-			if (!go.activeInHierarchy)
+			if (!go.activeInHierarchy || ScaledToNothing(go.transform))
 			{
 				output.WriteLine("error: " + name + " is not showing");
 				return null;
 			}
 			return go;
+		}
+
+		// A pop-up on its way out stays active, scaled to nothing: there is no button to hit, as show
+		// hides it.
+		private static bool ScaledToNothing(Transform t)
+		{
+			for (; t != null; t = t.parent)
+			{
+				if (t.localScale.x == 0f || t.localScale.y == 0f)
+				{
+					return true;
+				}
+			}
+			return false;
 		}
 
 		private void Step()

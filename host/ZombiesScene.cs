@@ -797,6 +797,7 @@ namespace Host
 				Btn("ScheduleNotification", example.transform, 0f, 0f, "Schedule", 250f, 100f).Call(use, "OnLocalNotificationButtonPressed", 0);
 				Btn("CancelNotification", example.transform, 300f, 0f, "Cancel", 250f, 100f).Call(use, "OnLocalNotificationCancelButtonPressed", 0);
 				Btn("CancelAllNotifications", example.transform, 0f, -110f, "Cancel all", 250f, 100f).Call(use, "OnLocalNotificationAllCancelButtonPressed");
+				Btn("CancelAllReminders", example.transform, 300f, -110f, "Cancel reminders", 250f, 100f).Call(Object.FindObjectOfType<LocalNotificationController>(), "OnLocalNotificationAllCancelButtonPressed");
 			}
 
 			// ---- VR cursor (J33) ----

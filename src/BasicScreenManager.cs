@@ -37,6 +37,8 @@ public class BasicScreenManager : MonoBehaviour
     /// </summary>
     private GameObject SpawnScreen(GameObject prefab)
     {
+        DismissTimeSinceAwayPopup();
+
         if (currentScreen != null)
         {
             currentScreen.DismissScreen(true);
@@ -56,6 +58,32 @@ public class BasicScreenManager : MonoBehaviour
         GameObject popup = Instantiate(prefab, screenParent, false);
         popup.SetActive(true);
         return popup;
+    }
+
+    /// <summary>
+    /// The time-away popup, while it shows, gives way to another screen as on a pause: its amount
+    /// is kept for the next offer, or paid when an ad has doubled it.
+    /// </summary>
+    private void DismissTimeSinceAwayPopup()
+    {
+        GameController gc = Singleton<GameController>.Instance;
+
+        if (gc.isTimeSinceAwayShowing)
+        {
+            TimeSinceAwayPopup popup = gc.timeSinceAwayObj.GetComponent<TimeSinceAwayPopup>();
+            popup.DoLogicStuffJesusThisIsABadName();
+
+            if (gc.isTimeSinceAwayShowing)
+            {
+                gc.isTimeSinceAwayShowing = false;
+                popup.DismissScreen(true);
+            }
+
+            if (currentScreen == popup)
+            {
+                currentScreen = null;
+            }
+        }
     }
 
     public void DismissCurrentUIScreen()

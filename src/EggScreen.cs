@@ -178,10 +178,11 @@ public class EggScreen : UIScreen
     }
 
     /// <summary>
-    /// The golden egg button: a store purchase, paid out by IAPController.
+    /// The golden egg button: a store purchase of the egg's own skulls, paid out by IAPController.
     /// </summary>
     public void BuyGoldenEgg()
     {
+        Singleton<GameController>.Instance.goldenEggSkullAmount = eggSkullReward;
         Singleton<GameController>.Instance.iapController.PurchaseAnItem("goldenegg", null, this);
     }
 }

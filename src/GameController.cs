@@ -64,6 +64,10 @@ public class GameController : Singleton<GameController>
     private float dripInterval = 2f;
     private float dripTimer;
     private float bonusModeTimer;
+    private float otherSitesTimer;
+
+    // The sites in tier order, perSecTier1 to perSecTier5.
+    private string[] tierScenes = new string[] { "Zombies", "ZombiesTestScene", "ZombiesIcePeaks", "ZombiesForest", "ZombiesMoon" };
 
     private void Awake()
     {
@@ -98,6 +102,27 @@ public class GameController : Singleton<GameController>
             ResearchLabNextPurchaseDouble = 0;
         }
 
+        // Prestige points spent (a site bought, the tree upgraded) change the reset multiplier that
+        // every pod works out its per-second amount with.
+        if (currencyController.HasResetAmountChanged())
+        {
+            currencyController.SetHasResetAmountChanged(false);
+
+            for (int i = 0; i < allLevelControllers.Length; i++)
+            {
+                allLevelControllers[i].ResetBrainsPerSec();
+            }
+        }
+
+        // The other sites keep earning while this one is open: their tiers are paid once a second.
+        otherSitesTimer -= Time.deltaTime;
+
+        if (otherSitesTimer <= 0)
+        {
+            otherSitesTimer += 1f;
+            currencyController.AddCurrency(GetPerSecOfOtherSites(), CurrencyController.CurrencyType.Brains, false);
+        }
+
         if (researchController.IsPumperOn)
         {
             dripTimer -= Time.deltaTime * researchController.pumperSpeed;
@@ -127,6 +152,27 @@ public class GameController : Singleton<GameController>
         for (int i = 0; i < allLevelControllers.Length; i++)
         {
             total += allLevelControllers[i].GetBrainsPerSec();
+        }
+
+        return total;
+    }
+
+    /// <summary>
+    /// Every tier but this scene's, as the per-sec label adds them; a scene that is no site gets
+    /// none.
+    /// </summary>
+    public double GetPerSecOfOtherSites()
+    {
+        double[] tiers = new double[] { perSecTier1, perSecTier2, perSecTier3, perSecTier4, perSecTier5 };
+        int thisTier = System.Array.IndexOf(tierScenes, GetOpenedSceneName());
+        double total = 0;
+
+        for (int i = 0; thisTier >= 0 && i < tiers.Length; i++)
+        {
+            if (i != thisTier)
+            {
+                total += tiers[i];
+            }
         }
 
         return total;
@@ -169,6 +215,10 @@ public class GameController : Singleton<GameController>
         {
             bonusModeTimer = researchController.partyTimeTimer;
             soundManager.PlayMainMusicSuperFast();
+        }
+        else if (adController.isAdModeActive)
+        {
+            soundManager.PlayMainMusicFast();
         }
         else
         {

@@ -185,6 +185,12 @@ public class SaveLoadDataController : MonoBehaviour
         gc.eggDataController.LoadEggTimer(LoadDate("eggTimer"));
 
         gc.tutorialController.tutorialState = (TutorialController.TutorialState)PlayerPrefs.GetInt("tutorialState");
+        // The lab starts closed, and it opens only at OpenResearch: a game saved inside it goes
+        // back to that step.
+        if (gc.tutorialController.tutorialState >= TutorialController.TutorialState.ClickResearch && gc.tutorialController.tutorialState <= TutorialController.TutorialState.CloseResearch)
+        {
+            gc.tutorialController.tutorialState = TutorialController.TutorialState.OpenResearch;
+        }
         gc.notificationStatus = PlayerPrefs.GetInt("notificationStatus");
         gc.returnSinceAwayAmount = LoadDouble("returnSinceAway");
         gc.adController.wolvesTimer = LoadDate("wolvesTimer");
@@ -246,15 +252,15 @@ public class SaveLoadDataController : MonoBehaviour
     }
 
     /// <summary>
-    /// Offers the brains the site earned since the last save; nothing for no time or no income, and
-    /// not a second popup while one is showing.
+    /// Offers the brains the site earned since the last save; nothing for no time or no income. A
+    /// popup still showing gives way to the new one, which carries its amount.
     /// </summary>
     public void OfferTimeAway()
     {
         GameController gc = Singleton<GameController>.Instance;
         double amount = GetSecondsSinceSave() * gc.GetPerSecOfAllLevels();
 
-        if (!gc.isTimeSinceAwayShowing && GetSecondsSinceSave() >= 1 && amount > 0)
+        if (GetSecondsSinceSave() >= 1 && amount > 0)
         {
             gc.uIScreenManager.SpawnTimeSinceAwayPopup(amount);
         }

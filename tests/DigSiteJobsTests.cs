@@ -130,17 +130,25 @@ namespace Tests
 		public void J08_SiteBoughtWithPrestigeIsEnteredAndTheOldSitesIncomeKept()
 		{
 			BuildFirstPod();
-			double perSec = Game.GetPerSecOfAllLevels();
+			double perSecWithoutReset = Game.GetPerSecOfAllLevels() / Game.currencyController.GetTotalResetMultiplierToApply();
 			Game.currencyController.LoadCurrency(0, 0, 0, 0, 1000);
 			Play("press MapButton", "press MapTier2", "press MapScreen/Action");
 			Assert.True(Game.ownsTier2);
 			Assert.Equal(300, Game.currencyController.GetTotalResetMultiplier());
+			// The prestige points spent lower what the pods earn at once.
+			double perSec = Game.GetPerSecOfAllLevels();
+			Assert.Equal(perSecWithoutReset * 4, perSec, 6);
 
 			Play("press MapScreen/Action", "wait 0.5");
 			Assert.Equal("ZombiesTestScene", host.SceneName);
 			Assert.Equal(perSec, Game.perSecTier1);
 			Assert.Equal(0, Game.allLevelControllers[0].GetPodLevel());
 			Assert.Equal(300, Game.currencyController.GetTotalResetMultiplier());
+
+			// The first site goes on earning its tier while the second is open.
+			double brains = Brains;
+			Play("wait 5");
+			Assert.Equal(brains + 5 * perSec, Brains, 6);
 		}
 	}
 }

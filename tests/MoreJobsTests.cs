@@ -49,6 +49,11 @@ namespace Tests
 			Assert.Equal(TState.OpenResearch, Step);
 			Play("press LabButton");
 			Assert.Equal(TState.ClickResearch, Step);
+			// Saved with the lab open, the game starts again at the step that opens it.
+			Restart();
+			Assert.Equal(TState.OpenResearch, Step);
+			Play("press LabButton");
+			Assert.Equal(TState.ClickResearch, Step);
 			Play("press LabScreen/Close");
 			Assert.True(Game.labScreen.opening);
 			Play("press Research_pumperOn");
@@ -84,6 +89,10 @@ namespace Tests
 			Assert.Equal(7, NotificationManager.Scheduled[4].Delay.TotalDays, 2);
 			Assert.Equal("Zombie Labs", NotificationManager.Scheduled[0].Title);
 			Play("resume");
+
+			OpenDebugMenu();
+			Play("press CancelAllReminders");
+			Assert.Empty(NotificationManager.Scheduled);
 		}
 
 		[Fact]
@@ -192,8 +201,11 @@ namespace Tests
 			Play("press Tapper");
 			Assert.Contains(Brains - before, new double[] { 2, 4 });
 
+			// Party time ends into the wolves' ad mode and its music.
+			Play("press WolvesButton");
 			Play("wait " + (Game.researchController.partyTimeTimer + 1));
 			Assert.False(Game.bonusModeActive);
+			Assert.Equal(1.2f, host.Find<AudioSource>("MusicSource").pitch);
 		}
 
 		[Fact]

@@ -15,6 +15,19 @@ namespace Tests
 			Play("press Pod0", "press RebuildPodPopup/Yes");
 		}
 
+		/// <summary>
+		/// The store answers the next purchase paid, as only a test may make it.
+		/// </summary>
+		private static void PayNextPurchase(string id, double price)
+		{
+			UM_InAppPurchaseManager.Client.NextResultForTest = new UM_PurchaseResult
+			{
+				isSuccess = true,
+				product = new UM_InAppProduct { id = id, LocalizedPrice = "$" + price, CurrencyCode = "USD", ActualPriceValue = price },
+				Google_PurchaseInfo = new UM_GooglePurchaseInfo { OriginalJson = "{\"orderId\":\"1\"}", Signature = "s", SKU = id }
+			};
+		}
+
 		[Fact]
 		public void J09_FullFillBarGivesAChestThatOpensOverItsHoursIntoRewards()
 		{
@@ -68,10 +81,14 @@ namespace Tests
 
 			Play("press DailyRewardPopup/Dismiss");
 			Assert.InRange(Brains - brains, income, income + 2);
+
+			// Shrunk to nothing on its way out, the popup has no button left to hit.
+			Assert.Contains("is not showing", host.Execute("press DailyRewardPopup/Dismiss"));
+			Assert.InRange(Brains - brains, income, income + 2);
 		}
 
 		[Fact]
-		public void J12_ReadyEggHatchesForSkullsAndTheGoldenEggStaysUnpaid()
+		public void J12_ReadyEggHatchesForSkullsAndTheGoldenEggPaysOnlyWhenPaid()
 		{
 			Play("press OptionsButton", "press CreditsButton", "press CheatsButton");
 			for (int i = 0; i < 7; i++)
@@ -89,6 +106,11 @@ namespace Tests
 
 			Play("press GoldenEgg");
 			Assert.Equal(20, Skulls);
+
+			// Paid, the golden egg gives the egg's own skulls.
+			PayNextPurchase("goldenegg", 2.99);
+			Play("press GoldenEgg");
+			Assert.Equal(40, Skulls);
 		}
 
 		[Fact]
@@ -109,12 +131,7 @@ namespace Tests
 			Play("press BoostsButton", "press Boost_skullpack1");
 			Assert.Equal(0, Skulls);
 
-			UM_InAppPurchaseManager.Client.NextResultForTest = new UM_PurchaseResult
-			{
-				isSuccess = true,
-				product = new UM_InAppProduct { id = "skullpack1", LocalizedPrice = "$0.99", CurrencyCode = "USD", ActualPriceValue = 0.99 },
-				Google_PurchaseInfo = new UM_GooglePurchaseInfo { OriginalJson = "{\"orderId\":\"1\"}", Signature = "s", SKU = "skullpack1" }
-			};
+			PayNextPurchase("skullpack1", 0.99);
 			Play("press Boost_skullpack1");
 			Assert.Equal(55, Skulls);
 		}
@@ -140,17 +157,31 @@ namespace Tests
 			Play("pause");
 			Thread.Sleep(1100);
 			Play("resume");
-			TimeSinceAwayPopup popup = Assert.IsType<TimeSinceAwayPopup>(Game.uIScreenManager.currentScreen);
+			Assert.IsType<TimeSinceAwayPopup>(Game.uIScreenManager.currentScreen);
+
+			// A screen opened over the popup keeps its amount for the next offer.
+			Play("press BoostsButton");
+			double kept = Game.returnSinceAwayAmount;
+			Assert.True(kept > 0);
+			Assert.False(Game.isTimeSinceAwayShowing);
 
 			Play("pause");
-			double offered = Game.returnSinceAwayAmount;
-			Assert.True(offered > 0);
+			Thread.Sleep(1100);
 			Play("resume");
-			Assert.Same(popup, Game.uIScreenManager.currentScreen);
+			TimeSinceAwayPopup popup = Assert.IsType<TimeSinceAwayPopup>(Game.uIScreenManager.currentScreen);
+
+			// A second return while the popup shows replaces it, its amount carried on.
+			Play("pause");
+			double offered = Game.returnSinceAwayAmount;
+			Assert.True(offered > kept + 1);
+			Thread.Sleep(1100);
+			Play("resume");
+			Assert.NotSame(popup, Game.uIScreenManager.currentScreen);
+			Assert.IsType<TimeSinceAwayPopup>(Game.uIScreenManager.currentScreen);
 
 			double brains = Brains;
 			Play("press TimeSinceAwayPopup/Yes", "press TimeSinceAwayPopup/Collect");
-			Assert.InRange(Brains - brains, 2 * offered, 2 * offered + 2);
+			Assert.InRange(Brains - brains, 2 * offered + 2, 2 * offered + 6);
 			Assert.Equal(0, Game.returnSinceAwayAmount);
 			Assert.False(Game.isTimeSinceAwayShowing);
 		}
