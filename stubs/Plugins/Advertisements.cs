@@ -1,6 +1,5 @@
 // Stands in for Unity Ads (UnityEngine.Advertisements). A stand-in written for this project: the ad
-// is ready and reports Finished at once when shown, unless a test's own code sets TestReady or
-// TestResult.
+// is ready and reports Finished at once when shown, unless a test's own code sets TestReady.
 using System;
 
 namespace UnityEngine.Advertisements
@@ -22,9 +21,6 @@ namespace UnityEngine.Advertisements
 		/// <summary>Test hook: whether an ad is ready.</summary>
 		public static bool TestReady = true;
 
-		/// <summary>Test hook: the result a shown ad reports.</summary>
-		public static ShowResult TestResult = ShowResult.Finished;
-
 		/// <summary>How many ads have been shown.</summary>
 		public static int ShowCount;
 
@@ -35,7 +31,7 @@ namespace UnityEngine.Advertisements
 
 		public static void Show(ShowOptions options)
 		{
-			ShowResult result = TestReady ? TestResult : ShowResult.Failed;
+			ShowResult result = TestReady ? ShowResult.Finished : ShowResult.Failed;
 			if (TestReady)
 			{
 				ShowCount++;
@@ -52,7 +48,6 @@ namespace UnityEngine.Advertisements
 		public static void ResetForTest()
 		{
 			TestReady = true;
-			TestResult = ShowResult.Finished;
 			ShowCount = 0;
 		}
 	}

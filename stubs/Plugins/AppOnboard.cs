@@ -1,5 +1,5 @@
 // Stands in for the AppOnboard ad plug-in. A stand-in written for this project: there is no ad
-// network here, so no zone is ready unless a test's own call marks it ready (SetZoneReadyForTest).
+// network here, so no zone is ever ready.
 using System.Collections.Generic;
 
 public class AppOnboard
@@ -18,24 +18,15 @@ public class AppOnboard
 		}
 	}
 
-	public string AppId;
-	public readonly List<string> ZoneIds = new List<string>();
 	public readonly List<string> PresentationsShown = new List<string>();
-	private readonly HashSet<string> readyZones = new HashSet<string>();
 
 	public void InitWithAppIdZoneIds(string appId, string[] zoneIds)
 	{
-		AppId = appId;
-		ZoneIds.Clear();
-		if (zoneIds != null)
-		{
-			ZoneIds.AddRange(zoneIds);
-		}
 	}
 
 	public bool IsZoneIdReady(string zoneId)
 	{
-		return zoneId != null && readyZones.Contains(zoneId);
+		return false;
 	}
 
 	/// <summary>
@@ -49,20 +40,5 @@ public class AppOnboard
 		}
 		PresentationsShown.Add(zoneId);
 		return true;
-	}
-
-	/// <summary>
-	/// Test hook: marks a zone ready (or not). Nothing in the game or host calls it.
-	/// </summary>
-	public static void SetZoneReadyForTest(string zoneId, bool ready = true)
-	{
-		if (ready)
-		{
-			Instance.readyZones.Add(zoneId);
-		}
-		else
-		{
-			Instance.readyZones.Remove(zoneId);
-		}
 	}
 }

@@ -1,6 +1,6 @@
 // Stands in for the Facebook SDK (Facebook.Unity.FB). A stand-in written for this project: nothing
-// is sent anywhere; events logged after FB.Init are recorded in FB.LoggedEvents / FB.LoggedPurchases
-// (for tests), and events logged before it are dropped.
+// is sent anywhere; events logged after FB.Init are recorded in FB.LoggedEvents (for tests), and
+// events logged before it are dropped.
 using System;
 using System.Collections.Generic;
 
@@ -11,19 +11,10 @@ namespace Facebook.Unity
 		public class AppEvent
 		{
 			public string Name;
-			public float? ValueToSum;
-			public Dictionary<string, object> Parameters;
-		}
-
-		public class Purchase
-		{
-			public float Amount;
-			public string Currency;
 			public Dictionary<string, object> Parameters;
 		}
 
 		public static readonly List<AppEvent> LoggedEvents = new List<AppEvent>();
-		public static readonly List<Purchase> LoggedPurchases = new List<Purchase>();
 
 		public static bool IsInitialized { get; private set; }
 
@@ -42,16 +33,11 @@ namespace Facebook.Unity
 			{
 				return;
 			}
-			LoggedEvents.Add(new AppEvent { Name = logEvent, ValueToSum = valueToSum, Parameters = parameters });
+			LoggedEvents.Add(new AppEvent { Name = logEvent, Parameters = parameters });
 		}
 
 		public static void LogPurchase(float logPurchase, string currency = null, Dictionary<string, object> parameters = null)
 		{
-			if (!IsInitialized)
-			{
-				return;
-			}
-			LoggedPurchases.Add(new Purchase { Amount = logPurchase, Currency = currency, Parameters = parameters });
 		}
 
 		/// <summary>
@@ -61,7 +47,6 @@ namespace Facebook.Unity
 		{
 			IsInitialized = false;
 			LoggedEvents.Clear();
-			LoggedPurchases.Clear();
 		}
 	}
 }

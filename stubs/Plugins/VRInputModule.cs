@@ -10,30 +10,25 @@ namespace UnityEngine.UI.Extensions
 	{
 		public static Vector3 cursorPosition;
 
-		public override void Process()
-		{
-		}
-
 		public static void PointerEnter(GameObject obj)
 		{
-			ExecuteEvents.Execute(obj, NewPointer(obj), ExecuteEvents.pointerEnterHandler);
+			ExecuteEvents.Execute(obj, NewPointer(), ExecuteEvents.pointerEnterHandler);
 		}
 
 		public static void PointerExit(GameObject obj)
 		{
-			ExecuteEvents.Execute(obj, NewPointer(obj), ExecuteEvents.pointerExitHandler);
+			ExecuteEvents.Execute(obj, NewPointer(), ExecuteEvents.pointerExitHandler);
 		}
 
 		public static void PointerSubmit(GameObject obj)
 		{
-			ExecuteEvents.Execute(obj, NewPointer(obj), ExecuteEvents.submitHandler);
+			ExecuteEvents.Execute(obj, NewPointer(), ExecuteEvents.submitHandler);
 		}
 
-		private static PointerEventData NewPointer(GameObject obj)
+		private static PointerEventData NewPointer()
 		{
 			PointerEventData data = new PointerEventData(EventSystem.current);
 			data.position = new Vector2(cursorPosition.x, cursorPosition.y);
-			data.pointerEnter = obj;
 			return data;
 		}
 	}

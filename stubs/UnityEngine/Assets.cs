@@ -2,7 +2,6 @@
 // Texture2D, Material, AudioClip, PhysicsMaterial2D, TextAsset) and Resources.Load, which
 // reads text assets from a Resources folder next to the program.
 using System;
-using System.Collections.Generic;
 using System.IO;
 
 namespace UnityEngine
@@ -21,15 +20,7 @@ namespace UnityEngine
 	public sealed class Sprite : Object
 	{
 		Rect area;
-		Vector2 pivotPx;
 		float ppu = 100f;
-
-		// A blank placeholder sprite (the stand-in's own constructor): size in pixels, 100 pixels
-		// per unit.
-		public Sprite()
-			: this("Sprite", 100f, 100f)
-		{
-		}
 
 		public Sprite(string name)
 			: this(name, 100f, 100f)
@@ -40,7 +31,6 @@ namespace UnityEngine
 		{
 			this.name = name;
 			area = new Rect(0f, 0f, widthPixels, heightPixels);
-			pivotPx = new Vector2(widthPixels / 2f, heightPixels / 2f);
 		}
 
 		public static Sprite Placeholder(string name)
@@ -53,8 +43,7 @@ namespace UnityEngine
 			get
 			{
 				Vector2 size = new Vector2(area.width / ppu, area.height / ppu);
-				Vector2 center = new Vector2((area.width / 2f - pivotPx.x) / ppu, (area.height / 2f - pivotPx.y) / ppu);
-				return new Bounds(center, size);
+				return new Bounds(Vector3.zero, size);
 			}
 		}
 	}
@@ -71,49 +60,33 @@ namespace UnityEngine
 
 	public class Material : Object
 	{
-		Dictionary<string, object> props = new Dictionary<string, object>();
-
 		public Material(Shader shader)
 		{
-			this.shader = shader;
 			name = shader != null ? shader.name : "Material";
-			props["_Color"] = Color.white;
 		}
 
 		Material()
 		{
 		}
 
-		public Shader shader { get; set; }
-
-		public void SetColor(string name, Color value) { props[name] = value; }
+		public void SetColor(string name, Color value) { }
 	}
 
 	public sealed class AudioClip : Object
 	{
-		float seconds;
-
 		// A silent placeholder clip (the stand-in's own constructor).
 		public AudioClip(string name, float length)
 		{
 			this.name = name;
-			seconds = length;
 		}
 
 		AudioClip()
 		{
 		}
-
-		public float length { get { return seconds; } }
 	}
 
 	public sealed class PhysicsMaterial2D : Object
 	{
-		public PhysicsMaterial2D()
-			: this("PhysicsMaterial2D")
-		{
-		}
-
 		public PhysicsMaterial2D(string name)
 		{
 			this.name = name;
@@ -127,22 +100,10 @@ namespace UnityEngine
 	public class TextAsset : Object
 	{
 		string content;
-		byte[] data;
-
-		public TextAsset()
-			: this("")
-		{
-		}
-
-		public TextAsset(string text)
-		{
-			content = text ?? "";
-		}
 
 		internal TextAsset(string name, byte[] bytes)
 		{
 			this.name = name;
-			data = bytes;
 			content = System.Text.Encoding.UTF8.GetString(bytes);
 			if (content.Length > 0 && content[0] == '\uFEFF')
 			{
@@ -151,19 +112,16 @@ namespace UnityEngine
 		}
 
 		public string text { get { return content; } }
-		public override string ToString() { return content; }
 	}
 
-	// Text assets from a "Resources" folder next to the program (or Resources.Folder).
+	// Text assets from a "Resources" folder next to the program.
 	public static class Resources
 	{
 		static readonly string[] extensions = { "", ".txt", ".json", ".csv", ".bytes", ".xml", ".html", ".htm", ".yaml", ".md" };
 
-		public static string Folder { get; set; }
-
 		static string Root
 		{
-			get { return string.IsNullOrEmpty(Folder) ? Path.Combine(AppContext.BaseDirectory, "Resources") : Folder; }
+			get { return Path.Combine(AppContext.BaseDirectory, "Resources"); }
 		}
 
 		public static T Load<T>(string path) where T : Object

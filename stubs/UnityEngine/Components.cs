@@ -18,23 +18,8 @@ namespace UnityEngine
 		public bool loop { get; set; }
 		public bool playOnAwake { get; set; } = true;
 
-		// What was played last (PlayOneShot) and how many plays there were (the stand-in's own).
-		[NonSerialized] public AudioClip LastPlayed;
-		[NonSerialized] public int PlayCount;
-		[NonSerialized] public float LastVolumeScale = 1f;
-
-		[NonSerialized] double oneShotEnd = -1;
-
 		public void PlayOneShot(AudioClip clip, float volumeScale)
 		{
-			if (clip == null)
-			{
-				return;
-			}
-			LastPlayed = clip;
-			LastVolumeScale = volumeScale;
-			PlayCount++;
-			oneShotEnd = Math.Max(oneShotEnd, Time.unscaledD + clip.length / Math.Max(0.01f, Math.Abs(pitch)));
 		}
 	}
 
@@ -56,17 +41,10 @@ namespace UnityEngine
 		string state;
 		float stateTime;
 		List<ClipEvent> clipEvents = new List<ClipEvent>();
-		Dictionary<int, string> names = new Dictionary<int, string>();
 		[NonSerialized] Dictionary<ClipEvent, int> fired = new Dictionary<ClipEvent, int>();
-
-		// The stand-in's own record: how many times Play started a state.
-		[NonSerialized] public int PlayCount;
-
-		public float speed { get; set; } = 1f;
 
 		public void AddClipEvent(string state, float time, string methodName, float repeat)
 		{
-			Remember(state);
 			clipEvents.Add(new ClipEvent { state = state, time = time, method = methodName, repeat = repeat });
 		}
 
@@ -79,7 +57,6 @@ namespace UnityEngine
 		// normalizedTime is given.
 		public void Play(string stateName, int layer, float normalizedTime)
 		{
-			Remember(stateName);
 			if (stateName == state && float.IsNegativeInfinity(normalizedTime))
 			{
 				return;
@@ -87,13 +64,6 @@ namespace UnityEngine
 			state = stateName;
 			stateTime = 0f;
 			fired.Clear();
-			PlayCount++;
-		}
-
-		// Advances the animation by deltaTime seconds (the frame loop does this every frame).
-		public void Update(float deltaTime)
-		{
-			Advance(deltaTime);
 		}
 
 		void IFrameTick.FrameTick(float deltaTime)
@@ -107,7 +77,7 @@ namespace UnityEngine
 			{
 				return;
 			}
-			stateTime += deltaTime * speed;
+			stateTime += deltaTime;
 			string current = state;
 			foreach (ClipEvent e in clipEvents.ToArray())
 			{
@@ -126,40 +96,13 @@ namespace UnityEngine
 				}
 			}
 		}
-
-		void Remember(string stateName)
-		{
-			if (stateName != null)
-			{
-				names[StringToHash(stateName)] = stateName;
-			}
-		}
-
-		public static int StringToHash(string name)
-		{
-			unchecked
-			{
-				int h = (int)2166136261;
-				foreach (char c in name ?? "")
-				{
-					h = (h ^ c) * 16777619;
-				}
-				return h;
-			}
-		}
 	}
 
 	// ---- Particles ----
 
-	// Play/Stop are recorded; no particles are simulated.
+	// Play/Stop do nothing; no particles are simulated.
 	public class ParticleSystem : Component
 	{
-		[NonSerialized] bool playing;
-		[NonSerialized] bool paused;
-
-		// The stand-in's own record.
-		[NonSerialized] public int PlayCount;
-
 		public void Play()
 		{
 			Play(true);
@@ -167,35 +110,10 @@ namespace UnityEngine
 
 		public void Play(bool withChildren)
 		{
-			foreach (ParticleSystem ps in Targets(withChildren))
-			{
-				ps.playing = true;
-				ps.paused = false;
-				ps.PlayCount++;
-			}
 		}
 
 		public void Stop()
 		{
-			Stop(true);
-		}
-
-		public void Stop(bool withChildren)
-		{
-			foreach (ParticleSystem ps in Targets(withChildren))
-			{
-				ps.playing = false;
-				ps.paused = false;
-			}
-		}
-
-		IEnumerable<ParticleSystem> Targets(bool withChildren)
-		{
-			if (!withChildren || gameObject == null)
-			{
-				return new ParticleSystem[] { this };
-			}
-			return gameObject.GetComponentsInChildren<ParticleSystem>(true);
 		}
 	}
 
@@ -230,23 +148,15 @@ namespace UnityEngine
 
 	public class EdgeCollider2D : Collider2D
 	{
-		Vector2[] pts = { new Vector2(-0.5f, 0f), new Vector2(0.5f, 0f) };
-
 		public Vector2[] points
 		{
-			get { return (Vector2[])pts.Clone(); }
-			set { pts = value != null ? (Vector2[])value.Clone() : new Vector2[0]; }
+			set { }
 		}
 	}
 
 	public enum ForceMode2D
 	{
 		Impulse = 1
-	}
-
-	public enum RigidbodyType2D
-	{
-		Dynamic = 0
 	}
 
 	public class Rigidbody2D : Component, IFrameTick
@@ -256,15 +166,12 @@ namespace UnityEngine
 		public Vector2 velocity { get; set; }
 		public float gravityScale { get; set; } = 1f;
 		public float drag { get; set; }
-		public float mass { get; set; } = 1f;
-		public bool simulated { get; set; } = true;
-		public RigidbodyType2D bodyType { get; set; }
 
 		public void AddForce(Vector2 force, ForceMode2D mode)
 		{
 			if (mode == ForceMode2D.Impulse)
 			{
-				velocity += force / Math.Max(mass, 0.0001f);
+				velocity += force;
 			}
 			else
 			{
@@ -274,11 +181,11 @@ namespace UnityEngine
 
 		void IFrameTick.FrameTick(float deltaTime)
 		{
-			if (!simulated || bodyType != RigidbodyType2D.Dynamic || deltaTime <= 0f)
+			if (deltaTime <= 0f)
 			{
 				return;
 			}
-			Vector2 v = velocity + (Physics2D.gravity * gravityScale + pendingForce / Math.Max(mass, 0.0001f)) * deltaTime;
+			Vector2 v = velocity + (Physics2D.gravity * gravityScale + pendingForce) * deltaTime;
 			pendingForce = Vector2.zero;
 			v *= 1f / (1f + drag * deltaTime);
 			velocity = v;
@@ -289,33 +196,11 @@ namespace UnityEngine
 
 	public class Physics2D
 	{
-		static readonly HashSet<long> ignored = new HashSet<long>();
+		public static Vector2 gravity { get; } = new Vector2(0f, -9.81f);
 
-		public static Vector2 gravity { get; set; } = new Vector2(0f, -9.81f);
-
-		// Recorded only; nothing collides in the stand-in.
+		// Nothing collides in the stand-in.
 		public static void IgnoreLayerCollision(int layer1, int layer2, bool ignore)
 		{
-			long key = Key(layer1, layer2);
-			if (ignore)
-			{
-				ignored.Add(key);
-			}
-			else
-			{
-				ignored.Remove(key);
-			}
-		}
-
-		static long Key(int a, int b)
-		{
-			return a < b ? ((long)a << 32) | (uint)b : ((long)b << 32) | (uint)a;
-		}
-
-		internal static void Reset()
-		{
-			ignored.Clear();
-			gravity = new Vector2(0f, -9.81f);
 		}
 	}
 
@@ -326,7 +211,6 @@ namespace UnityEngine
 		public int value
 		{
 			get { return m_Mask; }
-			set { m_Mask = value; }
 		}
 
 		public static implicit operator int(LayerMask mask)
@@ -348,10 +232,7 @@ namespace UnityEngine
 	{
 		public AndroidJavaObject(string className, params object[] args)
 		{
-			ClassName = className;
 		}
-
-		public string ClassName { get; private set; }
 
 		public T Call<T>(string methodName, params object[] args) { return default(T); }
 		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }

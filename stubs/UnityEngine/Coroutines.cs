@@ -22,7 +22,6 @@ namespace UnityEngine
 		internal int waitFrame;
 		internal double waitTime = -1;
 		internal Coroutine waitOn;
-		internal bool waitEndOfFrame;
 
 		internal Coroutine()
 		{
@@ -38,10 +37,6 @@ namespace UnityEngine
 		{
 			m_Seconds = seconds;
 		}
-	}
-
-	public sealed class WaitForEndOfFrame : YieldInstruction
-	{
 	}
 
 	// Yielded as a nested routine: it is asked each frame whether to keep waiting.
@@ -91,11 +86,6 @@ namespace UnityEngine
 				waitUntil = -1;
 				return false;
 			}
-		}
-
-		public override void Reset()
-		{
-			waitUntil = -1;
 		}
 	}
 }

@@ -6,7 +6,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
@@ -26,17 +25,14 @@ namespace UnityEngine
 		// Seconds of game time per frame; Time.deltaTime is this.
 		public static float FrameTime = DefaultFrameTime;
 
-		// Exceptions thrown by game callbacks are logged (as the engine does) and kept here; set
-		// ThrowExceptions to have them thrown out of Frame()/Click() instead.
+		// Exceptions thrown by game callbacks are logged (as the engine does) and kept here.
 		public static readonly List<Exception> Errors = new List<Exception>();
-		public static bool ThrowExceptions;
 
 		// URLs passed to Application.OpenURL.
 		public static readonly List<string> OpenedUrls = new List<string>();
 
 		// Set by Application.Quit and by Quit(); the host ends when it sees it.
 		public static bool Quitting { get; private set; }
-		public static event Action QuitRequested;
 
 		static readonly List<GameObject> objects = new List<GameObject>();
 		static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
@@ -46,7 +42,6 @@ namespace UnityEngine
 		static readonly Dictionary<Type, Life> lives = new Dictionary<Type, Life>();
 		static bool inFrame;
 		static bool quitSent;
-		static Vector2 dragPress;
 		static Vector2 dragLast;
 
 		class PendingDestroy
@@ -131,7 +126,7 @@ namespace UnityEngine
 						}
 					}
 				}
-				RunRoutines(false);
+				RunRoutines();
 				foreach (Component c in tickers.ToArray())
 				{
 					if (!c.isDestroyed && c.owner.activeInHierarchy && (!(c is Behaviour) || ((Behaviour)c).enabled))
@@ -157,7 +152,6 @@ namespace UnityEngine
 						}
 					}
 				}
-				RunRoutines(true);
 				ProcessDestroys();
 				SceneManager.RunPendingLoad();
 				Compact();
@@ -210,11 +204,6 @@ namespace UnityEngine
 		internal static void RequestQuit()
 		{
 			Quitting = true;
-			Action handler = QuitRequested;
-			if (handler != null)
-			{
-				handler();
-			}
 		}
 
 		// ---- Pointer input (what a touch on the object delivers) ----
@@ -228,10 +217,6 @@ namespace UnityEngine
 				return false;
 			}
 			PointerEventData data = NewPointer(Input.mousePosition);
-			data.pointerPress = go;
-			data.rawPointerPress = go;
-			data.eligibleForClick = true;
-			data.clickCount = 1;
 			bool taken = false;
 			foreach (Component c in go.components.ToArray())
 			{
@@ -260,28 +245,20 @@ namespace UnityEngine
 		public static bool PointerDown(GameObject go, Vector2 position)
 		{
 			PointerEventData data = NewPointer(position);
-			data.pointerPress = go;
-			data.pressPosition = position;
-			data.eligibleForClick = true;
 			return ExecuteEvents.Execute(go, data, ExecuteEvents.pointerDownHandler);
 		}
 
 		public static bool PointerUp(GameObject go, Vector2 position)
 		{
 			PointerEventData data = NewPointer(position);
-			data.pointerPress = go;
 			return ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
 		}
 
 		public static bool BeginDrag(GameObject go, Vector2 position)
 		{
-			dragPress = position;
 			dragLast = position;
 			PointerEventData data = NewPointer(position);
-			data.pressPosition = position;
-			data.pointerDrag = go;
 			bool any = ExecuteEvents.Execute(go, data, ExecuteEvents.initializePotentialDrag);
-			data.dragging = true;
 			any |= ExecuteEvents.Execute(go, data, ExecuteEvents.beginDragHandler);
 			return any;
 		}
@@ -289,10 +266,7 @@ namespace UnityEngine
 		public static bool Drag(GameObject go, Vector2 position)
 		{
 			PointerEventData data = NewPointer(position);
-			data.pressPosition = dragPress;
 			data.delta = position - dragLast;
-			data.pointerDrag = go;
-			data.dragging = true;
 			dragLast = position;
 			return ExecuteEvents.Execute(go, data, ExecuteEvents.dragHandler);
 		}
@@ -300,9 +274,7 @@ namespace UnityEngine
 		public static bool EndDrag(GameObject go, Vector2 position)
 		{
 			PointerEventData data = NewPointer(position);
-			data.pressPosition = dragPress;
 			data.delta = position - dragLast;
-			data.pointerDrag = go;
 			dragLast = position;
 			return ExecuteEvents.Execute(go, data, ExecuteEvents.endDragHandler);
 		}
@@ -398,13 +370,10 @@ namespace UnityEngine
 			Errors.Clear();
 			OpenedUrls.Clear();
 			FrameTime = DefaultFrameTime;
-			dragPress = Vector2.zero;
 			dragLast = Vector2.zero;
 			Time.Reset();
 			Input.Reset();
 			Screen.Reset();
-			Application.Reset();
-			Physics2D.Reset();
 			SceneManager.Reset();
 			EventSystem.current = null;
 			PlayerPrefs.Unload();
@@ -555,10 +524,6 @@ namespace UnityEngine
 		{
 			Errors.Add(e);
 			Debug.LogException(e);
-			if (ThrowExceptions)
-			{
-				ExceptionDispatchInfo.Capture(e).Throw();
-			}
 		}
 
 		internal static bool SendMessageTo(GameObject go, string methodName, object value, bool hasValue, SendMessageOptions options)
@@ -594,7 +559,6 @@ namespace UnityEngine
 
 		internal static void QueueDestroy(Object obj, float delay)
 		{
-			obj.destroyQueued = true;
 			destroys.Add(new PendingDestroy { target = obj, due = Time.timeD + Math.Max(0f, delay) });
 		}
 
@@ -786,7 +750,6 @@ namespace UnityEngine
 				c.waitFrame = Time.frameCount;
 				c.waitTime = -1;
 				c.waitOn = null;
-				c.waitEndOfFrame = false;
 				if (y is IEnumerator)
 				{
 					c.stack.Add((IEnumerator)y);
@@ -800,25 +763,17 @@ namespace UnityEngine
 				{
 					c.waitOn = (Coroutine)y;
 				}
-				else if (y is WaitForEndOfFrame)
-				{
-					c.waitEndOfFrame = true;
-				}
 				return;
 			}
 		}
 
-		static bool Ready(Coroutine c, bool endOfFrame)
+		static bool Ready(Coroutine c)
 		{
 			if (c.done)
 			{
 				return false;
 			}
-			if (endOfFrame)
-			{
-				return c.waitEndOfFrame;
-			}
-			if (c.waitEndOfFrame || Time.frameCount <= c.waitFrame)
+			if (Time.frameCount <= c.waitFrame)
 			{
 				return false;
 			}
@@ -833,11 +788,11 @@ namespace UnityEngine
 			return true;
 		}
 
-		static void RunRoutines(bool endOfFrame)
+		static void RunRoutines()
 		{
 			foreach (Coroutine c in routines.ToArray())
 			{
-				if (!Ready(c, endOfFrame))
+				if (!Ready(c))
 				{
 					continue;
 				}

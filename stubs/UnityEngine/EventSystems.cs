@@ -25,11 +25,8 @@ namespace UnityEngine.EventSystems
 
 	public class BaseEventData : AbstractEventData
 	{
-		readonly EventSystem system;
-
 		public BaseEventData(EventSystem eventSystem)
 		{
-			system = eventSystem;
 		}
 	}
 
@@ -43,29 +40,11 @@ namespace UnityEngine.EventSystems
 		public PointerEventData(EventSystem eventSystem)
 			: base(eventSystem)
 		{
-			eligibleForClick = false;
-			pointerId = -1;
-			useDragThreshold = true;
 		}
 
 		public Vector2 position { get; set; }
 		public Vector2 delta { get; set; }
-		public Vector2 pressPosition { get; set; }
 		public InputButton button { get; set; }
-		public int pointerId { get; set; }
-		public int clickCount { get; set; }
-		public bool eligibleForClick { get; set; }
-		public bool useDragThreshold { get; set; }
-		public bool dragging { get; set; }
-		public GameObject pointerEnter { get; set; }
-		public GameObject pointerPress { get; set; }
-		public GameObject rawPointerPress { get; set; }
-		public GameObject pointerDrag { get; set; }
-
-		public override string ToString()
-		{
-			return "<b>Position</b>: " + position + "\n<b>delta</b>: " + delta + "\n<b>pressPosition</b>: " + pressPosition;
-		}
 	}
 
 	// The base of the engine's UI components.
@@ -106,7 +85,6 @@ namespace UnityEngine.EventSystems
 
 	public abstract class BaseInputModule : UIBehaviour
 	{
-		public abstract void Process();
 	}
 
 	public enum EventTriggerType
@@ -155,7 +133,6 @@ namespace UnityEngine.EventSystems
 				}
 				return m_Delegates;
 			}
-			set { m_Delegates = value; }
 		}
 
 		void Execute(EventTriggerType id, BaseEventData eventData)

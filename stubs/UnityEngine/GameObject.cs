@@ -12,12 +12,6 @@ namespace UnityEngine
 		internal bool keepOnLoad;
 		internal bool selfActive = true;
 		Transform tr;
-		string tagName = "Untagged";
-
-		public GameObject()
-			: this("New Game Object")
-		{
-		}
 
 		public GameObject(string name)
 		{
@@ -50,12 +44,9 @@ namespace UnityEngine
 
 		public int layer { get; set; }
 
-		public bool isStatic { get; set; }
-
 		public string tag
 		{
-			get { return tagName; }
-			set { tagName = string.IsNullOrEmpty(value) ? "Untagged" : value; }
+			set { }
 		}
 
 		// ---- Activation ----
@@ -118,16 +109,6 @@ namespace UnityEngine
 				}
 				return tr;
 			}
-			foreach (RequireComponent req in componentType.GetCustomAttributes(typeof(RequireComponent), true))
-			{
-				foreach (Type needed in new Type[] { req.m_Type0, req.m_Type1, req.m_Type2 })
-				{
-					if (needed != null && GetComponent(needed) == null)
-					{
-						AddComponent(needed);
-					}
-				}
-			}
 			Component c = (Component)Activator.CreateInstance(componentType, true);
 			c.owner = this;
 			components.Add(c);
@@ -181,18 +162,6 @@ namespace UnityEngine
 				}
 			}
 			return default(T);
-		}
-
-		public Component GetComponent(Type type)
-		{
-			foreach (Component c in components)
-			{
-				if (type.IsInstanceOfType(c) && !c.isDestroyed)
-				{
-					return c;
-				}
-			}
-			return null;
 		}
 
 		public T[] GetComponents<T>()

@@ -85,8 +85,6 @@ namespace UnityEngine
 			GameObject copy = new GameObject(source.name);
 			copy.selfActive = source.selfActive;
 			copy.layer = source.layer;
-			copy.tag = source.tag;
-			copy.isStatic = source.isStatic;
 			map[source] = copy;
 
 			Transform st = source.transform;

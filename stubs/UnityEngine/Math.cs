@@ -6,7 +6,7 @@ using System.Globalization;
 
 namespace UnityEngine
 {
-	public struct Vector2 : IEquatable<Vector2>
+	public struct Vector2
 	{
 		public float x;
 		public float y;
@@ -34,8 +34,6 @@ namespace UnityEngine
 		public static Vector2 zero { get { return new Vector2(0f, 0f); } }
 		public static Vector2 one { get { return new Vector2(1f, 1f); } }
 
-		public float sqrMagnitude { get { return x * x + y * y; } }
-
 		public void Set(float newX, float newY)
 		{
 			x = newX;
@@ -47,19 +45,9 @@ namespace UnityEngine
 		public static Vector2 operator +(Vector2 a, Vector2 b) { return new Vector2(a.x + b.x, a.y + b.y); }
 		public static Vector2 operator -(Vector2 a, Vector2 b) { return new Vector2(a.x - b.x, a.y - b.y); }
 		public static Vector2 operator *(Vector2 a, float d) { return new Vector2(a.x * d, a.y * d); }
-		public static Vector2 operator /(Vector2 a, float d) { return new Vector2(a.x / d, a.y / d); }
-
-		// Equality is approximate, as the engine's.
-		public static bool operator ==(Vector2 a, Vector2 b) { return (a - b).sqrMagnitude < 9.99999944E-11f; }
-		public static bool operator !=(Vector2 a, Vector2 b) { return !(a == b); }
 
 		public static implicit operator Vector3(Vector2 v) { return new Vector3(v.x, v.y, 0f); }
 		public static implicit operator Vector2(Vector3 v) { return new Vector2(v.x, v.y); }
-
-		public bool Equals(Vector2 other) { return x.Equals(other.x) && y.Equals(other.y); }
-		public override bool Equals(object other) { return other is Vector2 && Equals((Vector2)other); }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2); }
-		public override string ToString() { return "(" + Fmt.F(x) + ", " + Fmt.F(y) + ")"; }
 	}
 
 	public struct Vector3 : IEquatable<Vector3>
@@ -164,28 +152,7 @@ namespace UnityEngine
 		public override string ToString() { return "(" + Fmt.F(x) + ", " + Fmt.F(y) + ", " + Fmt.F(z) + ")"; }
 	}
 
-	public struct Vector4 : IEquatable<Vector4>
-	{
-		public float x;
-		public float y;
-		public float z;
-		public float w;
-
-		public Vector4(float x, float y, float z, float w)
-		{
-			this.x = x;
-			this.y = y;
-			this.z = z;
-			this.w = w;
-		}
-
-		public bool Equals(Vector4 other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }
-		public override bool Equals(object other) { return other is Vector4 && Equals((Vector4)other); }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
-		public override string ToString() { return "(" + Fmt.F(x) + ", " + Fmt.F(y) + ", " + Fmt.F(z) + ", " + Fmt.F(w) + ")"; }
-	}
-
-	public struct Quaternion : IEquatable<Quaternion>
+	public struct Quaternion
 	{
 		public float x;
 		public float y;
@@ -246,10 +213,6 @@ namespace UnityEngine
 				}
 				return new Vector3(Angle360(ex), Angle360(ey), Angle360(ez));
 			}
-			set
-			{
-				this = Euler(value);
-			}
 		}
 
 		// Radians to degrees in [0, 360), with float noise around whole degrees removed.
@@ -303,11 +266,6 @@ namespace UnityEngine
 				(xy + wz) * v.x + (1f - (xx + zz)) * v.y + (yz - wx) * v.z,
 				(xz - wy) * v.x + (yz + wx) * v.y + (1f - (xx + yy)) * v.z);
 		}
-
-		public bool Equals(Quaternion other) { return x.Equals(other.x) && y.Equals(other.y) && z.Equals(other.z) && w.Equals(other.w); }
-		public override bool Equals(object other) { return other is Quaternion && Equals((Quaternion)other); }
-		public override int GetHashCode() { return x.GetHashCode() ^ (y.GetHashCode() << 2) ^ (z.GetHashCode() >> 2) ^ (w.GetHashCode() >> 1); }
-		public override string ToString() { return "(" + Fmt.F(x) + ", " + Fmt.F(y) + ", " + Fmt.F(z) + ", " + Fmt.F(w) + ")"; }
 	}
 
 	public struct Color : IEquatable<Color>
@@ -333,11 +291,7 @@ namespace UnityEngine
 		public static Color white { get { return new Color(1f, 1f, 1f, 1f); } }
 		public static Color red { get { return new Color(1f, 0f, 0f, 1f); } }
 
-		public static implicit operator Vector4(Color c) { return new Vector4(c.r, c.g, c.b, c.a); }
-
 		public bool Equals(Color other) { return r.Equals(other.r) && g.Equals(other.g) && b.Equals(other.b) && a.Equals(other.a); }
-		public override bool Equals(object other) { return other is Color && Equals((Color)other); }
-		public override int GetHashCode() { return ((Vector4)this).GetHashCode(); }
 
 		public override string ToString()
 		{
@@ -346,7 +300,7 @@ namespace UnityEngine
 		}
 	}
 
-	public struct Rect : IEquatable<Rect>
+	public struct Rect
 	{
 		float m_X;
 		float m_Y;
@@ -361,57 +315,32 @@ namespace UnityEngine
 			m_Height = height;
 		}
 
-		public float width { get { return m_Width; } set { m_Width = value; } }
-		public float height { get { return m_Height; } set { m_Height = value; } }
-		public Vector2 size { get { return new Vector2(m_Width, m_Height); } set { m_Width = value.x; m_Height = value.y; } }
-		public Vector2 min { get { return new Vector2(xMin, yMin); } set { xMin = value.x; yMin = value.y; } }
+		public float width { get { return m_Width; } }
+		public float height { get { return m_Height; } }
+		public Vector2 size { get { return new Vector2(m_Width, m_Height); } }
+		public Vector2 min { get { return new Vector2(xMin, yMin); } }
 
 		public float xMin
 		{
 			get { return Math.Min(m_X, m_X + m_Width); }
-			set { float old = xMax; m_X = value; m_Width = old - m_X; }
 		}
 
 		public float yMin
 		{
 			get { return Math.Min(m_Y, m_Y + m_Height); }
-			set { float old = yMax; m_Y = value; m_Height = old - m_Y; }
 		}
-
-		public float xMax
-		{
-			get { return Math.Max(m_X, m_X + m_Width); }
-			set { m_Width = value - m_X; }
-		}
-
-		public float yMax
-		{
-			get { return Math.Max(m_Y, m_Y + m_Height); }
-			set { m_Height = value - m_Y; }
-		}
-
-		public static bool operator ==(Rect a, Rect b) { return a.m_X == b.m_X && a.m_Y == b.m_Y && a.m_Width == b.m_Width && a.m_Height == b.m_Height; }
-		public static bool operator !=(Rect a, Rect b) { return !(a == b); }
-		public bool Equals(Rect other) { return this == other; }
-		public override bool Equals(object other) { return other is Rect && this == (Rect)other; }
-		public override int GetHashCode() { return m_X.GetHashCode() ^ (m_Width.GetHashCode() << 2) ^ (m_Y.GetHashCode() >> 2) ^ (m_Height.GetHashCode() >> 1); }
-		public override string ToString() { return "(x:" + Fmt.F(m_X) + ", y:" + Fmt.F(m_Y) + ", width:" + Fmt.F(m_Width) + ", height:" + Fmt.F(m_Height) + ")"; }
 	}
 
 	public struct Bounds
 	{
-		Vector3 m_Center;
 		Vector3 m_Extents;
 
 		public Bounds(Vector3 center, Vector3 size)
 		{
-			m_Center = center;
 			m_Extents = size * 0.5f;
 		}
 
-		public Vector3 extents { get { return m_Extents; } set { m_Extents = value; } }
-
-		public override string ToString() { return "Center: " + m_Center + ", Extents: " + m_Extents; }
+		public Vector3 extents { get { return m_Extents; } }
 	}
 
 	public struct Mathf

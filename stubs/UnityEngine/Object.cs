@@ -12,7 +12,6 @@ namespace UnityEngine
 		int instanceId;
 		string objectName;
 		internal bool isDestroyed;
-		internal bool destroyQueued;
 
 		public Object()
 		{

@@ -5,7 +5,6 @@
 // end of that frame, as in the engine.
 using System;
 using System.Collections.Generic;
-using UnityEngine.Events;
 
 namespace UnityEngine.SceneManagement
 {
@@ -17,20 +16,13 @@ namespace UnityEngine.SceneManagement
 	public struct Scene
 	{
 		readonly string sceneName;
-		readonly bool keptObjects;
 
-		internal Scene(string name, bool dontDestroyScene)
+		internal Scene(string name)
 		{
 			sceneName = name;
-			keptObjects = dontDestroyScene;
 		}
 
 		public string name { get { return sceneName; } }
-
-		public static bool operator ==(Scene a, Scene b) { return a.sceneName == b.sceneName && a.keptObjects == b.keptObjects; }
-		public static bool operator !=(Scene a, Scene b) { return !(a == b); }
-		public override bool Equals(object other) { return other is Scene && this == (Scene)other; }
-		public override int GetHashCode() { return (sceneName ?? "").GetHashCode(); }
 	}
 
 	public static class SceneManager
@@ -45,12 +37,9 @@ namespace UnityEngine.SceneManagement
 		// Scene names by build index (set by the host).
 		public static readonly List<string> BuildScenes = new List<string>();
 
-		public static event UnityAction<Scene, LoadSceneMode> sceneLoaded;
-		public static event UnityAction<Scene> sceneUnloaded;
-
 		public static Scene GetActiveScene()
 		{
-			return new Scene(active, false);
+			return new Scene(active);
 		}
 
 		public static void LoadScene(string sceneName)
@@ -84,7 +73,6 @@ namespace UnityEngine.SceneManagement
 			loading = true;
 			try
 			{
-				string old = active;
 				foreach (GameObject go in EngineHost.Roots())
 				{
 					if (!go.keepOnLoad && !go.isDestroyed)
@@ -92,20 +80,11 @@ namespace UnityEngine.SceneManagement
 						EngineHost.DestroyNow(go);
 					}
 				}
-				if (old != null && sceneUnloaded != null)
-				{
-					sceneUnloaded(new Scene(old, false));
-				}
 				active = sceneName;
-				Time.SceneLoaded();
 				Action<string> builder = SceneBuilder;
 				if (builder != null)
 				{
 					builder(sceneName);
-				}
-				if (sceneLoaded != null)
-				{
-					sceneLoaded(GetActiveScene(), LoadSceneMode.Single);
 				}
 			}
 			finally
@@ -121,8 +100,6 @@ namespace UnityEngine.SceneManagement
 			pending = null;
 			loading = false;
 			SceneBuilder = null;
-			sceneLoaded = null;
-			sceneUnloaded = null;
 			BuildScenes.Clear();
 		}
 	}

@@ -9,51 +9,34 @@ namespace UnityEngine
 	public class Time
 	{
 		internal static double timeD;
-		internal static double unscaledD;
 		internal static double realD;
-		internal static double levelLoadD;
-		static float scale = 1f;
 
 		public static float time { get { return (float)timeD; } }
-		public static float deltaTime { get { return EngineHost.FrameTime * scale; } }
+		public static float deltaTime { get { return EngineHost.FrameTime; } }
 		public static float unscaledDeltaTime { get { return EngineHost.FrameTime; } }
 		public static float realtimeSinceStartup { get { return (float)realD; } }
-		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static int frameCount { get; private set; }
 
 		internal static void BeginFrame()
 		{
 			frameCount++;
 			timeD += deltaTime;
-			unscaledD += EngineHost.FrameTime;
 			realD += EngineHost.FrameTime;
-		}
-
-		internal static void SceneLoaded()
-		{
-			levelLoadD = timeD;
 		}
 
 		internal static void Reset()
 		{
 			timeD = 0;
-			unscaledD = 0;
 			realD = 0;
-			levelLoadD = 0;
-			scale = 1f;
 			frameCount = 0;
-			fixedDeltaTime = 0.02f;
 		}
 	}
 
 	public class Input
 	{
 		static readonly HashSet<KeyCode> keysDown = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> keysHeld = new HashSet<KeyCode>();
-		static readonly HashSet<KeyCode> keysUp = new HashSet<KeyCode>();
 		static readonly HashSet<int> buttonsDown = new HashSet<int>();
 		static readonly HashSet<int> buttonsHeld = new HashSet<int>();
-		static readonly HashSet<int> buttonsUp = new HashSet<int>();
 		static Vector3 mouse;
 
 		public static Vector3 mousePosition { get { return mouse; } }
@@ -78,9 +61,9 @@ namespace UnityEngine
 					buttonsDown.Add(button);
 				}
 			}
-			else if (buttonsHeld.Remove(button))
+			else
 			{
-				buttonsUp.Add(button);
+				buttonsHeld.Remove(button);
 			}
 		}
 
@@ -92,15 +75,12 @@ namespace UnityEngine
 		internal static void EndFrame()
 		{
 			keysDown.Clear();
-			keysUp.Clear();
 			buttonsDown.Clear();
-			buttonsUp.Clear();
 		}
 
 		internal static void Reset()
 		{
 			EndFrame();
-			keysHeld.Clear();
 			buttonsHeld.Clear();
 			mouse = Vector3.zero;
 		}
@@ -221,29 +201,19 @@ namespace UnityEngine
 
 		public static int width { get { return w; } }
 		public static int height { get { return h; } }
-		public static bool fullScreen { get; set; } = true;
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.Portrait;
 
 		// The host sets the resolution the game sees.
 		public static void SetResolution(int width, int height, bool fullscreen)
 		{
 			w = width;
 			h = height;
-			fullScreen = fullscreen;
 		}
 
 		internal static void Reset()
 		{
 			w = DefaultWidth;
 			h = DefaultHeight;
-			fullScreen = true;
-			orientation = ScreenOrientation.Portrait;
 		}
-	}
-
-	public enum ScreenOrientation
-	{
-		Portrait = 1
 	}
 
 	public enum RuntimePlatform
@@ -270,18 +240,11 @@ namespace UnityEngine
 		ChineseTraditional = 41
 	}
 
-	public enum NetworkReachability
-	{
-		ReachableViaLocalAreaNetwork = 2
-	}
-
 	public class Application
 	{
-		// Settable by the host; the defaults make the game act as on an Android phone.
-		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.English;
-		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
-		public static int targetFrameRate { get; set; } = -1;
+		// The game acts as on an Android phone.
+		public static RuntimePlatform platform { get; } = RuntimePlatform.Android;
+		public static SystemLanguage systemLanguage { get; } = SystemLanguage.English;
 
 		public static void OpenURL(string url)
 		{
@@ -293,14 +256,6 @@ namespace UnityEngine
 		{
 			Console.Out.WriteLine("Application.Quit");
 			EngineHost.RequestQuit();
-		}
-
-		internal static void Reset()
-		{
-			platform = RuntimePlatform.Android;
-			systemLanguage = SystemLanguage.English;
-			internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
-			targetFrameRate = -1;
 		}
 	}
 

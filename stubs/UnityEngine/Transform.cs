@@ -19,20 +19,17 @@ namespace UnityEngine
 		{
 		}
 
-		public bool hasChanged { get; set; }
-
 		// ---- Local values ----
 
 		public Vector3 localPosition
 		{
 			get { return lpos; }
-			set { lpos = value; hasChanged = true; }
+			set { lpos = value; }
 		}
 
 		public Quaternion localRotation
 		{
-			get { return lrot; }
-			set { lrot = value; hasChanged = true; }
+			set { lrot = value; }
 		}
 
 		public Vector3 localEulerAngles
@@ -44,7 +41,7 @@ namespace UnityEngine
 		public Vector3 localScale
 		{
 			get { return lscale; }
-			set { lscale = value; hasChanged = true; }
+			set { lscale = value; }
 		}
 
 		// ---- World values ----
@@ -173,7 +170,6 @@ namespace UnityEngine
 				rotation = wr;
 				localScale = ReferenceEquals(p, null) ? ws : DivideScale(ws, p.lossyScale);
 			}
-			hasChanged = true;
 			bool nowActive = go.activeInHierarchy;
 			if (wasActive != nowActive)
 			{
@@ -278,25 +274,21 @@ namespace UnityEngine
 
 		public Vector2 anchorMin
 		{
-			get { return aMin; }
 			set { aMin = value; }
 		}
 
 		public Vector2 anchorMax
 		{
-			get { return aMax; }
 			set { aMax = value; }
 		}
 
 		public Vector2 pivot
 		{
-			get { return piv; }
 			set { piv = value; }
 		}
 
 		public Vector2 sizeDelta
 		{
-			get { return sizeD; }
 			set { sizeD = value; }
 		}
 
@@ -365,10 +357,6 @@ namespace UnityEngine
 
 	public class UnityException : Exception
 	{
-		public UnityException()
-		{
-		}
-
 		public UnityException(string message)
 			: base(message)
 		{

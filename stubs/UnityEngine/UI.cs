@@ -14,29 +14,20 @@ namespace UnityEngine
 	}
 
 	// A root canvas's RectTransform is the size of the screen.
-	[RequireComponent(typeof(RectTransform))]
 	public sealed class Canvas : Behaviour
 	{
 		public RenderMode renderMode { get; set; }
-	}
-
-	public sealed class CanvasGroup : Behaviour
-	{
-		public bool interactable { get; set; } = true;
-		public bool ignoreParentGroups { get; set; }
 	}
 }
 
 namespace UnityEngine.UI
 {
-	[RequireComponent(typeof(RectTransform))]
 	public abstract class Graphic : UIBehaviour
 	{
 		static Material defaultMat;
 
 		[SerializeField] protected Material m_Material;
 		[SerializeField] Color m_Color = Color.white;
-		[SerializeField] bool m_RaycastTarget = true;
 
 		// The shared material of UI graphics that have none of their own.
 		public static Material defaultGraphicMaterial
@@ -71,8 +62,7 @@ namespace UnityEngine.UI
 
 		public virtual bool raycastTarget
 		{
-			get { return m_RaycastTarget; }
-			set { m_RaycastTarget = value; }
+			set { }
 		}
 
 		public RectTransform rectTransform
@@ -104,7 +94,6 @@ namespace UnityEngine.UI
 	{
 		public enum Type
 		{
-			Simple = 0,
 			Filled = 3
 		}
 
@@ -149,32 +138,11 @@ namespace UnityEngine.UI
 		public Image image
 		{
 			get { return targetGraphic as Image; }
-			set { targetGraphic = value; }
 		}
 
-		// Interactable, and no CanvasGroup above forbids it.
 		public virtual bool IsInteractable()
 		{
-			if (!m_Interactable)
-			{
-				return false;
-			}
-			for (Transform t = transform; t != null; t = t.parent)
-			{
-				CanvasGroup g = t.GetComponent<CanvasGroup>();
-				if (g != null && g.enabled)
-				{
-					if (!g.interactable)
-					{
-						return false;
-					}
-					if (g.ignoreParentGroups)
-					{
-						break;
-					}
-				}
-			}
-			return true;
+			return m_Interactable;
 		}
 
 		public virtual void OnPointerDown(PointerEventData eventData) { }
@@ -199,7 +167,6 @@ namespace UnityEngine.UI
 		public ButtonClickedEvent onClick
 		{
 			get { return m_OnClick; }
-			set { m_OnClick = value; }
 		}
 
 		// A press reaches the handlers only while the button is active and interactable.
@@ -229,60 +196,33 @@ namespace UnityEngine.UI
 
 	public class ScrollRect : UIBehaviour, IBeginDragHandler, IDragHandler, IEndDragHandler
 	{
-		[Serializable]
-		public class ScrollRectEvent : UnityEvent<Vector2>
-		{
-		}
-
-		[SerializeField] Vector2 m_Normalized = new Vector2(0f, 1f);
-		[SerializeField] ScrollRectEvent m_OnValueChanged = new ScrollRectEvent();
-
 		protected ScrollRect()
 		{
 		}
 
 		public RectTransform content { get; set; }
-		public bool horizontal { get; set; } = true;
-		public bool vertical { get; set; } = true;
 
-		// 0 is the left / bottom end, 1 the right / top (the stand-in keeps the value only).
-		public Vector2 normalizedPosition
-		{
-			get { return m_Normalized; }
-			set
-			{
-				if (m_Normalized == value)
-				{
-					return;
-				}
-				m_Normalized = value;
-				m_OnValueChanged.Invoke(value);
-			}
-		}
-
+		// 0 is the bottom end, 1 the top (the stand-in keeps nothing).
 		public float verticalNormalizedPosition
 		{
-			get { return m_Normalized.y; }
-			set { normalizedPosition = new Vector2(m_Normalized.x, value); }
+			set { }
 		}
 
 		public virtual void OnBeginDrag(PointerEventData eventData) { }
 		public virtual void OnEndDrag(PointerEventData eventData) { }
 
-		// A drag moves the content along the allowed axes.
+		// A drag moves the content.
 		public virtual void OnDrag(PointerEventData eventData)
 		{
 			if (content == null)
 			{
 				return;
 			}
-			Vector2 d = eventData.delta;
-			content.anchoredPosition += new Vector2(horizontal ? d.x : 0f, vertical ? d.y : 0f);
+			content.anchoredPosition += eventData.delta;
 		}
 	}
 
 	// Layout groups hold their settings; nothing is laid out.
-	[RequireComponent(typeof(RectTransform))]
 	public abstract class LayoutGroup : UIBehaviour
 	{
 	}
