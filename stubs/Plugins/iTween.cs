@@ -1,8 +1,8 @@
 // Stands in for the iTween animation plug-in. A stand-in written for this project: MoveTo, RotateTo
 // and RotateBy add an iTween component to the target that moves or turns it frame by frame over
-// "time" (or at "speed") seconds, after "delay", honouring "x"/"y"/"z", "position", "rotation",
-// "amount", "islocal", "easetype" and "looptype" (none, loop, pingPong); each time a leg ends the
-// "oncomplete" message is sent. Keys are matched without regard to case.
+// "time" seconds, honouring "x"/"y"/"z" (RotateBy: whole turns), "islocal", "easetype" and
+// "looptype" (none, loop, pingPong); each time a leg ends the "oncomplete" message is sent. Keys are
+// matched without regard to case.
 using System;
 using System.Collections;
 using UnityEngine;
@@ -34,7 +34,6 @@ public class iTween : MonoBehaviour
 	private Hashtable args;
 	private bool isLocal;
 	private float time = 1f;
-	private float delay;
 	private EaseType easeType = EaseType.linear;
 	private LoopType loopType = LoopType.none;
 	private bool begun;
@@ -93,7 +92,6 @@ public class iTween : MonoBehaviour
 		tween.kind = kind;
 		tween.args = args;
 		tween.isLocal = args.Contains("islocal") && Convert.ToBoolean(args["islocal"]);
-		tween.delay = args.Contains("delay") ? Convert.ToSingle(args["delay"]) : 0f;
 		if (args.Contains("time"))
 		{
 			tween.time = Convert.ToSingle(args["time"]);
@@ -122,11 +120,6 @@ public class iTween : MonoBehaviour
 	{
 		if (!begun)
 		{
-			delay -= Time.deltaTime;
-			if (delay > 0f)
-			{
-				return;
-			}
 			Begin();
 		}
 		elapsed += Time.deltaTime;
@@ -159,50 +152,29 @@ public class iTween : MonoBehaviour
 		if (kind == Kind.MoveTo)
 		{
 			start = isLocal ? transform.localPosition : transform.position;
-			end = Target(start, "position");
-			if (args.Contains("speed") && !args.Contains("time"))
-			{
-				time = Vector3.Distance(start, end) / Convert.ToSingle(args["speed"]);
-			}
+			end = Target(start);
 		}
 		else
 		{
 			start = isLocal ? transform.localEulerAngles : transform.eulerAngles;
 			if (kind == Kind.RotateTo)
 			{
-				Vector3 to = Target(start, "rotation");
+				Vector3 to = Target(start);
 				end = new Vector3(start.x + Mathf.DeltaAngle(start.x, to.x), start.y + Mathf.DeltaAngle(start.y, to.y), start.z + Mathf.DeltaAngle(start.z, to.z));
 			}
 			else
 			{
-				end = start + Target(Vector3.zero, "amount") * 360f;
-			}
-			if (args.Contains("speed") && !args.Contains("time"))
-			{
-				time = Vector3.Distance(start, end) / Convert.ToSingle(args["speed"]);
+				end = start + Target(Vector3.zero) * 360f;
 			}
 		}
 	}
 
 	/// <summary>
-	/// The whole value from its own key (a Vector3, or a Transform's world position or rotation),
-	/// then any "x"/"y"/"z" given on their own.
+	/// The current value with any "x"/"y"/"z" given in its place.
 	/// </summary>
-	private Vector3 Target(Vector3 current, string key)
+	private Vector3 Target(Vector3 current)
 	{
 		Vector3 value = current;
-		if (args.Contains(key))
-		{
-			object whole = args[key];
-			if (whole is Vector3)
-			{
-				value = (Vector3)whole;
-			}
-			else if (whole is Transform)
-			{
-				value = key == "position" ? ((Transform)whole).position : ((Transform)whole).eulerAngles;
-			}
-		}
 		if (args.Contains("x"))
 		{
 			value.x = Convert.ToSingle(args["x"]);
@@ -261,19 +233,6 @@ public class iTween : MonoBehaviour
 		{
 			return;
 		}
-		string method = Convert.ToString(args["oncomplete"]);
-		GameObject receiver = args.Contains("oncompletetarget") ? args["oncompletetarget"] as GameObject : null;
-		if (receiver == null)
-		{
-			receiver = gameObject;
-		}
-		if (args.Contains("oncompleteparams"))
-		{
-			receiver.SendMessage(method, args["oncompleteparams"]);
-		}
-		else
-		{
-			receiver.SendMessage(method);
-		}
+		gameObject.SendMessage(Convert.ToString(args["oncomplete"]));
 	}
 }

@@ -208,11 +208,6 @@ namespace UnityEngine
 			EngineHost.SendMessageTo(this, methodName, null, false, SendMessageOptions.RequireReceiver);
 		}
 
-		public void SendMessage(string methodName, object value)
-		{
-			EngineHost.SendMessageTo(this, methodName, value, true, SendMessageOptions.RequireReceiver);
-		}
-
 		public void SendMessage(string methodName, SendMessageOptions options)
 		{
 			EngineHost.SendMessageTo(this, methodName, null, false, options);
