@@ -73,6 +73,7 @@ public class BasicScreenManager : MonoBehaviour
             TimeSinceAwayPopup popup = gc.timeSinceAwayObj.GetComponent<TimeSinceAwayPopup>();
             popup.DoLogicStuffJesusThisIsABadName();
 
+            // Not paid and gone already: it goes now, without calling back here.
             if (gc.isTimeSinceAwayShowing)
             {
                 gc.isTimeSinceAwayShowing = false;

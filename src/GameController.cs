@@ -66,9 +66,6 @@ public class GameController : Singleton<GameController>
     private float bonusModeTimer;
     private float otherSitesTimer;
 
-    // The sites in tier order, perSecTier1 to perSecTier5.
-    private string[] tierScenes = new string[] { "Zombies", "ZombiesTestScene", "ZombiesIcePeaks", "ZombiesForest", "ZombiesMoon" };
-
     private void Awake()
     {
         Facebook.Unity.FB.Init();
@@ -164,7 +161,7 @@ public class GameController : Singleton<GameController>
     public double GetPerSecOfOtherSites()
     {
         double[] tiers = new double[] { perSecTier1, perSecTier2, perSecTier3, perSecTier4, perSecTier5 };
-        int thisTier = System.Array.IndexOf(tierScenes, GetOpenedSceneName());
+        int thisTier = System.Array.IndexOf(saveLoadDC.allSites, GetOpenedSceneName());
         double total = 0;
 
         for (int i = 0; thisTier >= 0 && i < tiers.Length; i++)

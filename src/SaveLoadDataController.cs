@@ -18,7 +18,8 @@ public class SaveLoadDataController : MonoBehaviour
     // Nothing is saved before the saved game has been put back, so an early save can't overwrite it.
     private bool hasLoaded;
 
-    private string[] allSites = new string[] { "Zombies", "ZombiesTestScene", "ZombiesIcePeaks", "ZombiesForest", "ZombiesMoon" };
+    // The sites in tier order, perSecTier1 to perSecTier5.
+    public string[] allSites = new string[] { "Zombies", "ZombiesTestScene", "ZombiesIcePeaks", "ZombiesForest", "ZombiesMoon" };
 
     public double GetTimeSinceOpening()
     {
