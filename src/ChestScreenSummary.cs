@@ -71,6 +71,7 @@ public class ChestScreenSummary : MonoBehaviour
 			allNamePlates[i].transform.localScale = normalScale;
 			allNamePlates[i].rectTransform.anchoredPosition = standardAnchoredPos;
 			allNamePlates[i].gameObject.SetActive(false);
+			newBanners[i].transform.localScale = normalScale;
 			newBanners[i].rectTransform.anchoredPosition = standardNewBannerPos;
             newBanners[i].gameObject.SetActive(false);
         }

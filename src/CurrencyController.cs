@@ -355,9 +355,11 @@ public class CurrencyController : MonoBehaviour
 
                 case CurrencyType.Brains:
                     totalBrains += amtToAdd;
-                    // Progress is given the current balance, not a total earned, so spending
-                    // brains can lower the value sent.
-                    Singleton<GameController>.Instance.achievementController.SetAchievementProgress("HarvestBrains", totalBrains);
+                    // Progress counts the brains gained, so spending them leaves it as it is.
+                    if (amtToAdd > 0)
+                    {
+                        Singleton<GameController>.Instance.achievementController.IncrementAchievementProgress("HarvestBrains", amtToAdd);
+                    }
 
                     // The service is asked about the achievement only while saving to it is on,
                     // and no further progress is sent once it reports 100.

@@ -150,11 +150,10 @@ public class Data_Zombie
         {
             return 0;
         }
-        // This is the spawn time inverted. Dividing the reward by it multiplies by spawn time:
-        // spawn 0.5 and reward 10 give 5.
+        // Spawns per second, the spawn time inverted: spawn 0.5 and reward 10 give 20.
         float delayinSpawnerPerSec = 1 / GetSpawnTime(podLevel); //THis will be 1 for every .5 seconds if the spawn time is .5
 
-        return GetBrainsRewardWithMultipliers(podLevel, depthLevel, totalZombieSkinBonus, xMasHat, xMasBeard) / delayinSpawnerPerSec;
+        return GetBrainsRewardWithMultipliers(podLevel, depthLevel, totalZombieSkinBonus, xMasHat, xMasBeard) * delayinSpawnerPerSec;
     }
 
     public double GetMilestoneBonusBrainsAmount(int podLevel)

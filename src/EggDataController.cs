@@ -293,7 +293,7 @@ public class EggDataController : MonoBehaviour
     /// </summary>
     public SingleDailyReward GetXDailyRewardPrize(int daysOff)
     {
-        return allDailyRewards[dailyRewardCurrentDay + daysOff];
+        return allDailyRewards[(dailyRewardCurrentDay + daysOff) % allDailyRewards.Length];
     }
     #endregion
 

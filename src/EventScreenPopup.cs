@@ -76,16 +76,15 @@ public class EventScreenPopup : UIScreen
 
     public void PressHCButton()
     {
-        // Unlike the candy path, this does not check pressedButton, so a second press before
-        // dismissal can charge again.
-        if (hcCost <= Singleton<GameController>.Instance.currencyController.GetCurrency(CurrencyController.CurrencyType.Skulls))
+        // As on the candy path, pressedButton blocks a second press before the screen is gone.
+        if (hcCost <= Singleton<GameController>.Instance.currencyController.GetCurrency(CurrencyController.CurrencyType.Skulls) && !pressedButton)
         {
             pressedButton = true;
             Singleton<GameController>.Instance.currencyController.AddCurrency(-hcCost, CurrencyController.CurrencyType.Skulls, true);
             DismissScreen(false);
             Singleton<GameController>.Instance.uIScreenManager.SpawnCandyChestScreen();
         }
-        else
+        else if (!pressedButton)
         {
             // Short on premium currency: the shop for it opens instead of the chest.
             pressedButton = true;

@@ -62,7 +62,7 @@ public class NextUnownedLevelPrice : MonoBehaviour
 
 
                 if (Singleton<GameController>.Instance.allLevelControllers[i].GetPodLevelUpCost()
-                    < Singleton<GameController>.Instance.currencyController.GetCurrency(CurrencyController.CurrencyType.Brains))
+                    <= Singleton<GameController>.Instance.currencyController.GetCurrency(CurrencyController.CurrencyType.Brains))
                 {
                     priceLabel.color = canAffordTextColour;
                 }

@@ -54,4 +54,9 @@ public class PulseButton : MonoBehaviour
 
         theImage.material.SetColor("_Color", new Color(theColour.x, theColour.y, theColour.z, currentAlpha));
     }
+
+    private void OnDestroy()
+    {
+        Destroy(newInstance);
+    }
 }

@@ -117,6 +117,8 @@ public class ResearchItem : MonoBehaviour {
 		// Each level is replayed through ReportResearchBought so stacking bonuses are applied once
 		// per owned level.
 		for (int i = 0; i < toWhat; i++) {
+			// Each replayed purchase sees its own level, as a live one does.
+			Level = i + 1;
 			levelIndicators [i].SetActive (true);
 			IsOwned = true;
 			// Only levels above the current tree tier count as bought in this tier. Lower levels

@@ -50,7 +50,7 @@ public class ResetPopup : UIScreen
 			this.mainPopup.SetActive(false);
 			this.blackTextPopup.SetActive(true);
 			base.StartCoroutine(this.ScreenDarkenEtc());
-			base.StartCoroutine(this.TallyUpStrength());
+			base.StartCoroutine("TallyUpStrength");
 			Singleton<GameController>.Instance.analyticsCont.ResetTap(true, Singleton<GameController>.Instance.currencyController.GetTotalResetMultiplier());
 		}
 	}
@@ -113,7 +113,7 @@ public class ResetPopup : UIScreen
 			isInAnotherScene = true;
 		}
 		Singleton<GameController>.Instance.Reset(isInAnotherScene);
-		base.StopCoroutine(this.TallyUpStrength());
+		base.StopCoroutine("TallyUpStrength");
 		if (!isInAnotherScene)
 		{
 			this.animator.MoveOut();

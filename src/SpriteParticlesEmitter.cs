@@ -72,7 +72,7 @@ public class SpriteParticlesEmitter : MonoBehaviour
       // reaches zero at 0.
       if (_lifespan < _intialLifespan / 3f)
       {
-        _gameObject.transform.localScale = Vector3.Lerp(Vector3.zero, _scale, _lifespan / _intialLifespan);   
+        _gameObject.transform.localScale = Vector3.Lerp(Vector3.zero, _scale, _lifespan / (_intialLifespan / 3f));   
       }
     }
 

@@ -52,7 +52,7 @@ public class TapMeisterGeneral : MonoBehaviour
     public void StartChestTimer()
     {
         // Sets only the full duration used to scale the fill bar; the end time itself is created
-        // lazily by GetChestTimer once the remaining span drops under one second.
+        // lazily by GetChestTimer once the remaining span has run out.
         originalTimeSpan = System.TimeSpan.FromHours(4 * Singleton<GameController>.Instance.researchController.chestTimerMultiplier);
     }
 
@@ -66,7 +66,7 @@ public class TapMeisterGeneral : MonoBehaviour
 
         // An end time already passed while away awards the chest immediately on load; the next
         // Update then starts a fresh timer.
-        if (this.chestTimeSpan.TotalSeconds < 1)
+        if (this.chestTimeSpan.TotalSeconds <= 0)
         {
             Singleton<GameController>.Instance.chestController.RewardRandomChest();
         } 
@@ -74,7 +74,7 @@ public class TapMeisterGeneral : MonoBehaviour
 
     private System.DateTime GetChestTimer()
     {
-        if(chestTimeSpan.TotalSeconds < 1)
+        if(chestTimeSpan.TotalSeconds <= 0)
         {
             // With a multiplier of 1 a fresh timer ends 4 hours from now, i.e. 14400 seconds.
             chestTimer = UnbiasedTime.Instance.Now().AddHours(4 * Singleton<GameController>.Instance.researchController.chestTimerMultiplier);

@@ -9,9 +9,11 @@ public class UIScreen : MonoBehaviour
 {
     public BasicScreenManager screenMan;
     public GUIAnimFREE animator;
+    private bool isDismissing;
 
     public void DismissScreen(bool cameFromScreenMan = false)
     {
+        isDismissing = true;
         Singleton<GameController>.Instance.soundManager.PlayOutWoosh();
 
         // Closing a screen during any of these tutorial steps moves the tutorial on to its next
@@ -44,7 +46,8 @@ public class UIScreen : MonoBehaviour
 
     private void Update()
     {
-        if (Input.GetKeyDown(KeyCode.Escape))
+        // Once dismissed, the screen waits out its move-out without taking Escape again.
+        if (Input.GetKeyDown(KeyCode.Escape) && !isDismissing)
         {
             DismissScreen();
         }

@@ -105,6 +105,10 @@ namespace Tests
 
 			Play("press LabScreen/Close", "wait 0.5");
 			Assert.False(lab.activeSelf);
+
+			// A second level loaded from a save adds the lightning ease once, as a second purchase does.
+			host.Find<ResearchItem>("Research_lightningOn").SetLevel(2);
+			Assert.Equal(0.01f, Game.researchController.lightningEase);
 		}
 
 		[Fact]

@@ -177,11 +177,13 @@ namespace Tests
 			Assert.False(host.Find<Button>("EventScreen/BuySkulls").interactable);
 			Assert.False(host.Find<Button>("EventScreen/BuyCandy").interactable);
 
-			Game.currencyController.AddCurrency(60, CurrencyController.CurrencyType.Skulls, false);
+			Game.currencyController.AddCurrency(110, CurrencyController.CurrencyType.Skulls, false);
 			host.Find<EventScreenPopup>("EventScreen").PressHCButton();
-			Assert.Equal(60 - 50 + 15, Skulls);
+			host.Find<EventScreenPopup>("EventScreen").PressHCButton();
+			Assert.Equal(110 - 50 + 15, Skulls);
 			Assert.True(host.Find("ChestSummary").activeSelf);
 
+			Game.currencyController.AddCurrency(-50, CurrencyController.CurrencyType.Skulls, false);
 			Play("press ChestSummary/Close", "wait 1.5", "press EventButton");
 			host.Find<EventScreenPopup>("EventScreen").PressHCButton();
 			host.Frames(1);

@@ -49,6 +49,14 @@ namespace Tests
 		}
 
 		[Fact]
+		public void PerSecondIsTheRewardTimesTheSpawnsInASecond()
+		{
+			Data_Zombie data = Game.zombieDataController.allZombies[0];
+			data.spawnTime = 0.5f;
+			Assert.Equal(2 * data.GetBrainsRewardWithMultipliers(1, 0, 1), data.GetPerSecondAmount(1, 1, 0, 1), 6);
+		}
+
+		[Fact]
 		public void PodCostGrowsPerLevelAndCoversEveryLevelBoughtAtOnce()
 		{
 			SingleLevelController pod = Game.allLevelControllers[0];

@@ -38,6 +38,13 @@ namespace Tests
 			ChestBase chest = Game.chestController.chestSlots[0].associatedChestBase;
 			Assert.NotNull(chest);
 
+			// Left alone, the timer runs out on its own and gives the next chest.
+			Game.tapController.chestTimer = DateTime.Now.AddSeconds(0.3);
+			host.Frames(1);
+			Thread.Sleep(400);
+			host.Frames(2);
+			Assert.NotNull(Game.chestController.chestSlots[1].associatedChestBase);
+
 			Play("press ChestSlot0/Chest");
 			Assert.Equal(ChestBase.ChestState.Opening, chest.chestState);
 			Assert.Equal(chest.openingDuration, chest.GetTimeLeft().TotalHours, 1);
