@@ -295,7 +295,7 @@ namespace Host
 				chest = chestButton.gameObject;
 			}
 
-			// ---- Scenery (J30) ----
+			// ---- Scenery ----
 
 			private void BuildScenery()
 			{
@@ -433,7 +433,7 @@ namespace Host
 					"mapScreenObjectText", Label("NextSiteLabel", nextSite.transform, ""));
 			}
 
-			// ---- The tapper (J2, J3) ----
+			// ---- The tapper ----
 
 			private void BuildTapper()
 			{
@@ -469,7 +469,7 @@ namespace Host
 				Set(Img("TapperGround", main, 0f, -480f, 200f, 20f).gameObject.Add<FollowTapMoveTransform>(), "toFollow", tap.transform);
 			}
 
-			// ---- The goop beaker and pump (J10) ----
+			// ---- The goop beaker and pump ----
 
 			private void BuildBeaker()
 			{
@@ -494,7 +494,7 @@ namespace Host
 				Set(pump.Add<BasicPumpAction>(), "pumpImage", Img("PumpImage", pump.transform, 0f, 0f, 130f, 40f), "speed", 10f);
 			}
 
-			// ---- The hulk (J25) ----
+			// ---- The hulk ----
 
 			private void BuildHulk()
 			{
@@ -574,7 +574,7 @@ namespace Host
 				Btn("AdventButton", bottom, 180f, -50f, "Advent", 160f, 60f).On(() => screens.SpawnXMasScreen());
 			}
 
-			// ---- The research lab (J6) ----
+			// ---- The research lab ----
 
 			// Each item's children are the next three in the list (item i opens 3i+1 to 3i+3), so the
 			// list is the tree read tier by tier; the tier is the depth.
@@ -673,7 +673,7 @@ namespace Host
 				research.allResearchItems = new List<ResearchItem>(items);
 			}
 
-			// ---- Options (J20) ----
+			// ---- Options ----
 
 			private void BuildOptions()
 			{
@@ -708,7 +708,7 @@ namespace Host
 					"exclamationMark", Img("Exclamation", achievementsButton.transform, 130f, 0f, 30f, 30f, false).gameObject);
 			}
 
-			// ---- Tutorial (J18) ----
+			// ---- Tutorial ----
 
 			private void BuildTutorial()
 			{
@@ -740,7 +740,7 @@ namespace Host
 				Set(box.Add<MessageBoxController>(), "message", Label("MessageText", box.transform, "", 0f, 0f, 780f, 130f), "animator", boxAnim);
 			}
 
-			// ---- Chests (J9) ----
+			// ---- Chests ----
 
 			private void BuildChests()
 			{
@@ -768,7 +768,7 @@ namespace Host
 				Set(chests, "slotParents", parents, "chestPrefab", chest, "summaryPanel", summary, "chestSummary", grid.GetComponent<ChestScreenSummary>(), "skinSprites", skins);
 			}
 
-			// ---- Debug menu (J29) ----
+			// ---- Debug menu ----
 
 			private void BuildDebugMenu()
 			{
@@ -786,7 +786,7 @@ namespace Host
 				}
 				Set(debugMenu, "gO", panel, "currentLevelText", Label("SkinLevelLabel", p, "Skin lvl: 0", 0f, -200f));
 
-				// The notification plug-in's example panel (J19).
+				// The notification plug-in's example panel.
 				GameObject example = Ui("NotificationsExample", p, 0f, -500f, 900f, 300f);
 				LocalNotificationsExampleUse use = example.Add<LocalNotificationsExampleUse>();
 				Set(use,
@@ -800,7 +800,7 @@ namespace Host
 				Btn("CancelAllReminders", example.transform, 300f, -110f, "Cancel reminders", 250f, 100f).Call(Object.FindObjectOfType<LocalNotificationController>(), "OnLocalNotificationAllCancelButtonPressed");
 			}
 
-			// ---- VR cursor (J33) ----
+			// ---- VR cursor ----
 
 			// The cursor moves with the mouse in world units (a hundredth of a pixel); the panel is a
 			// world-space button that it points at, whose pointer events show on its label.

@@ -13,7 +13,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J01_NewGameStartsWithFiftyBrainsAndOnlyTheFirstPodOffered()
+		public void NewGameStartsWithFiftyBrainsAndOnlyTheFirstPodOffered()
 		{
 			Assert.Contains("BrainsLabel: 50", Play("show"));
 			Assert.True(Game.allLevelControllers[0].gameObject.activeSelf);
@@ -22,7 +22,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J02_TapPaysBrainsPullsTheChestTimerAndCountsTheTap()
+		public void TapPaysBrainsPullsTheChestTimerAndCountsTheTap()
 		{
 			DateTime chestTimer = Game.tapController.chestTimer;
 			Play("press Tapper");
@@ -34,7 +34,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J03_DraggedTapperFollowsThePointerWithinTheScreen()
+		public void DraggedTapperFollowsThePointerWithinTheScreen()
 		{
 			float y = host.Find("Tapper").transform.position.y;
 			Play("hold Tapper", "drag Tapper 700 500", "drag Tapper 700 500", "drag Tapper 700 500", "drag Tapper 700 500");
@@ -47,7 +47,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J04_BuiltPodEarnsBrainsEverySpawnAtTheShownRate()
+		public void BuiltPodEarnsBrainsEverySpawnAtTheShownRate()
 		{
 			BuildFirstPod();
 			Assert.InRange(Brains, 0, 1.01);
@@ -58,7 +58,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J05_BuyingLevelsTakesTheCostRaisesItAndOffersTheNextPod()
+		public void BuyingLevelsTakesTheCostRaisesItAndOffersTheNextPod()
 		{
 			BuildFirstPod();
 			Assert.Equal(1, Game.allLevelControllers[0].GetPodLevel());
@@ -78,7 +78,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J06_LabBuysResearchOpensItsChildrenAndIsGatedByTheTutorial()
+		public void LabBuysResearchOpensItsChildrenAndIsGatedByTheTutorial()
 		{
 			GameObject lab = host.Find("LabScreen");
 			Play("press LabButton");
@@ -112,7 +112,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J07_ResetIsBlockedUnderFiftyElsePaysThePrestigeReward()
+		public void ResetIsBlockedUnderFiftyElsePaysThePrestigeReward()
 		{
 			Play("press ResetButton");
 			Assert.False(host.Find<UnityEngine.UI.Button>("MainPopup/Accept").interactable);
@@ -131,7 +131,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J08_SiteBoughtWithPrestigeIsEnteredAndTheOldSitesIncomeKept()
+		public void SiteBoughtWithPrestigeIsEnteredAndTheOldSitesIncomeKept()
 		{
 			BuildFirstPod();
 			double perSecWithoutReset = Game.GetPerSecOfAllLevels() / Game.currencyController.GetTotalResetMultiplierToApply();

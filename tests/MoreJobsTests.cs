@@ -36,7 +36,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J18_TutorialStepsAdvanceInOrderAndTheLabWaitsForItsStep()
+		public void TutorialStepsAdvanceInOrderAndTheLabWaitsForItsStep()
 		{
 			Play("press Tapper", "press Tapper", "press Tapper", "press Tapper");
 			Assert.Equal(TState.ShovelOpened, Step);
@@ -74,7 +74,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J19_OptInIsStoredAndPausingSchedulesTheReminders()
+		public void OptInIsStoredAndPausingSchedulesTheReminders()
 		{
 			NotificationManager.Scheduled.Clear();
 			Play("pause", "resume");
@@ -96,7 +96,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J20_OptionsMuteIsRestoredCreditsShowTheVersionAndSignInToggles()
+		public void OptionsMuteIsRestoredCreditsShowTheVersionAndSignInToggles()
 		{
 			Play("press OptionsButton", "press SoundButton");
 			Assert.True(Game.soundManager.isMuted);
@@ -121,7 +121,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J21_RateMeAsksTwiceAndYesOpensTheStorePage()
+		public void RateMeAsksTwiceAndYesOpensTheStorePage()
 		{
 			OpenDebugMenu();
 			Play("press ClearPlayerPrefs", "press RateMePopup/Yes");
@@ -137,7 +137,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J22_AdventDoorsOpenOnlyUpToTodayInDecember()
+		public void AdventDoorsOpenOnlyUpToTodayInDecember()
 		{
 			Play("press Pod0", "press RebuildPodPopup/Yes", "press AdventButton");
 			Button[] doors = Enumerable.Range(1, 24).Select(i => host.Find<Button>("XMasPopup/Door" + i)).ToArray();
@@ -169,7 +169,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J23_EndedEventShowsItsTimeAndSellsTheChestOnlyForEnoughSkulls()
+		public void EndedEventShowsItsTimeAndSellsTheChestOnlyForEnoughSkulls()
 		{
 			Play("press EventButton");
 			Assert.Matches(@"^-?\d+h -?\d+m$", host.Find<Text>("EventScreen/TimeLeft").text);
@@ -192,7 +192,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J24_PartyTimeFromTheDailyRewardDoublesTapsForItsTime()
+		public void PartyTimeFromTheDailyRewardDoublesTapsForItsTime()
 		{
 			ClaimDailyReward(4);
 			Play("press PartyTimePopup/Accept");
@@ -211,7 +211,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J25_HulkFromTheDailyRewardWalksInSmashesForBrainsAndWalksOff()
+		public void HulkFromTheDailyRewardWalksInSmashesForBrainsAndWalksOff()
 		{
 			GameObject hulk = host.Find("Hulk");
 			Assert.False(hulk.activeSelf);
@@ -231,7 +231,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J26_EverySavedValueComesBackAfterARestart()
+		public void EverySavedValueComesBackAfterARestart()
 		{
 			Game.tutorialController.tutorialState = TState.Ended;
 			Game.currencyController.LoadCurrency(1e6, 1e6, 1e6, 0, 3);
@@ -270,7 +270,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J27_LabelsReadTheShippedLocalisedText()
+		public void LabelsReadTheShippedLocalisedText()
 		{
 			Assert.Equal("Map", host.Find<Text>("MapButton/Label").text);
 			Assert.Equal("Skulls", host.Find<Text>("SkullBar/SkullsCaption").text);
@@ -282,7 +282,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J28_AnalyticsEventsReachFacebookOnlyOnceItIsInitialised()
+		public void AnalyticsEventsReachFacebookOnlyOnceItIsInitialised()
 		{
 			FB.LoggedEvents.Clear();
 			Play("press ResetButton", "press ResetPopup/Close", "wait 1.5");
@@ -298,7 +298,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J29_DebugMenuHandlersDoWhatTheirCommentsSay()
+		public void DebugMenuHandlersDoWhatTheirCommentsSay()
 		{
 			OpenDebugMenu();
 			Play("press Give1m");
@@ -329,7 +329,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J30_SceneryAnimatesFrameByFrame()
+		public void SceneryAnimatesFrameByFrame()
 		{
 			Transform balloon = host.Find("Balloon").transform;
 			Transform saw = host.Find("Saw1").transform;
@@ -350,7 +350,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J31_TallScreensScaleTheListedUiAndThePopups()
+		public void TallScreensScaleTheListedUiAndThePopups()
 		{
 			Play("press NotificationsButton");
 			Assert.Equal(Vector3.one, host.Find("MainScreen").transform.localScale);
@@ -370,7 +370,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J32_SkinUpgradeSwapsThePodsBodyPartsByName()
+		public void SkinUpgradeSwapsThePodsBodyPartsByName()
 		{
 			OpenDebugMenu();
 			Play("press ToggleSkinLevel", "press ToggleSkinLevel", "press UpgradeSkinTexture3");
@@ -382,7 +382,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J33_VRCursorFollowsTheMouseAndPointsAndPresses()
+		public void VRCursorFollowsTheMouseAndPointsAndPresses()
 		{
 			Text label = host.Find<Text>("VRLabel");
 			Play("drag VRCursor 100 100");

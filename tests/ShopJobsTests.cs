@@ -29,7 +29,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J09_FullFillBarGivesAChestThatOpensOverItsHoursIntoRewards()
+		public void FullFillBarGivesAChestThatOpensOverItsHoursIntoRewards()
 		{
 			for (int i = 0; i < 500 && Game.chestController.chestSlots[0].associatedChestBase == null; i++)
 			{
@@ -59,7 +59,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J10_DripsFillTheBeakerAndHoldingItPaysTheGoopOut()
+		public void DripsFillTheBeakerAndHoldingItPaysTheGoopOut()
 		{
 			Image fill = host.Find<Image>("BeakerFill");
 			Play("wait 10");
@@ -73,7 +73,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J11_ReadyDailyRewardIsClaimedPaidOnDismissAndTheCycleMovesOn()
+		public void ReadyDailyRewardIsClaimedPaidOnDismissAndTheCycleMovesOn()
 		{
 			BuildFirstPod();
 			Game.eggDataController.nextDailyRewardDateTime = DateTime.Now.AddMinutes(-1);
@@ -95,7 +95,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J12_ReadyEggHatchesForSkullsAndTheGoldenEggPaysOnlyWhenPaid()
+		public void ReadyEggHatchesForSkullsAndTheGoldenEggPaysOnlyWhenPaid()
 		{
 			Play("press OptionsButton", "press CreditsButton", "press CheatsButton");
 			for (int i = 0; i < 7; i++)
@@ -121,7 +121,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J13_SkullBoostIsBoughtAndRaisesTheMultiplierWhileStoreItemsShowPrices()
+		public void SkullBoostIsBoughtAndRaisesTheMultiplierWhileStoreItemsShowPrices()
 		{
 			Game.currencyController.AddCurrency(100, CurrencyController.CurrencyType.Skulls, false);
 			Play("press SkullBar");
@@ -133,7 +133,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J14_PurchaseIsUnpaidUnlessTheStoreAnswersPaid()
+		public void PurchaseIsUnpaidUnlessTheStoreAnswersPaid()
 		{
 			Play("press BoostsButton", "press Boost_skullpack1");
 			Assert.Equal(0, Skulls);
@@ -144,7 +144,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J15_FinishedAdDoublesPodBrainsAndNoAdShowsTheNotice()
+		public void FinishedAdDoublesPodBrainsAndNoAdShowsTheNotice()
 		{
 			BuildFirstPod();
 			double perSec = Game.GetPerSecOfAllLevels();
@@ -158,7 +158,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J16_TimeAwayIsOfferedDoubledByAnAdPaidOnceAndKeptOverAPause()
+		public void TimeAwayIsOfferedDoubledByAnAdPaidOnceAndKeptOverAPause()
 		{
 			BuildFirstPod();
 			Play("pause");
@@ -194,7 +194,7 @@ namespace Tests
 		}
 
 		[Fact]
-		public void J17_AchievementCountsProgressAndPaysSkullsOnCollect()
+		public void AchievementCountsProgressAndPaysSkullsOnCollect()
 		{
 			for (int i = 0; i < 100; i++)
 			{
