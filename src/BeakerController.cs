@@ -60,8 +60,7 @@ public class BeakerController : MonoBehaviour {
     private void CheckAndSpawnRewards() {
         // An empty beaker pays nothing, even while held.
         if (fillSprite.fillAmount > 0) {
-            float fillAmountToAdd = RemoveContents();
-            double total = (double) fillAmountToAdd;
+            double total = RemoveContents();
             //Multiply by Per Second of all levels
             total *= GameController.Instance.GetPerSecOfAllLevels();
             //Multiply by Research Multi

@@ -59,7 +59,7 @@ public class ChestBase : MonoBehaviour
     public virtual void StartChestTimer()
     {
         // The end time is stored, not the duration: Common at 10:00 stores 12:00.
-        timer = UnbiasedTime.Instance.Now().AddHours((double)openingDuration);
+        timer = UnbiasedTime.Instance.Now().AddHours(openingDuration);
         chestState = ChestState.Opening;
     }
 

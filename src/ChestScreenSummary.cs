@@ -106,9 +106,9 @@ public class ChestScreenSummary : MonoBehaviour
 			allSpriteImages[currentSpriteToAffect].transform.localScale = headScale;
 			allNamePlates[currentSpriteToAffect].transform.localScale = headTextScale;
 			allNamePlates[currentSpriteToAffect].transform.position = textPos;
-			Vector3 textPos2 = newBanners[currentSpriteToAffect].transform.position;
+			Vector3 bannerPos = newBanners[currentSpriteToAffect].transform.position;
 			newBanners[currentSpriteToAffect].transform.localScale = headTextScale;
-			newBanners[currentSpriteToAffect].transform.position = textPos2;
+			newBanners[currentSpriteToAffect].transform.position = bannerPos;
 		}
         
 		allNamePlates[currentSpriteToAffect].text = zombieName;

@@ -517,7 +517,7 @@ public class CurrencyController : MonoBehaviour
         while (sValue >= 1000)
         {
             sValue /= 1000;
-            sIndex++; ;
+            sIndex++;
             // Values past the last suffix are shown in exponent form, as 1.00e+138, so the suffix
             // lookup cannot go out of range.
             if (sIndex >= suffix.Length)
@@ -566,7 +566,7 @@ public class CurrencyController : MonoBehaviour
         while (sValue >= 1000)
         {
             sValue /= 1000;
-            sIndex++; ;
+            sIndex++;
             if (sIndex >= suffix.Length)
             {
                 return valueToConvert.ToString("e2");

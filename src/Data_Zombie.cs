@@ -70,7 +70,7 @@ public class Data_Zombie
 
     public double GetBrainsRewardWithMultipliers(int podLevel, int depthLevel, double zombieSkinsBonus, bool hasXmasHat = false, bool hasXmasBeard = false)
     {
-        double timeMilestone = 1.0;
+        double adModeMultiplier = 1.0;
         double xmassHat = 1.0;
         double xmassBeard = 1.0;
 
@@ -91,14 +91,12 @@ public class Data_Zombie
 
         if (Singleton<GameController>.Instance.adController.isAdModeActive)
         {
-            timeMilestone = 2;
+            adModeMultiplier = 2;
         }
 
         // All multipliers are combined into one product, so any factor of zero, including the
         // skins bonus, zeroes the reward.
-        double gene = baseBrainsRate * (podLevel * baseBrainsMultiplier * GetMilestoneBonusBrainsAmount(podLevel) * Singleton<GameController>.Instance.currencyController.GetTotalResetMultiplierToApply() * Singleton<GameController>.Instance.boostsController.totalMultiplier * Singleton<GameController>.Instance.researchController.GetZombieTierBonus(depthLevel) * zombieSkinsBonus * timeMilestone * xmassHat) * xmassBeard;
-        
-        return gene;
+        return baseBrainsRate * (podLevel * baseBrainsMultiplier * GetMilestoneBonusBrainsAmount(podLevel) * Singleton<GameController>.Instance.currencyController.GetTotalResetMultiplierToApply() * Singleton<GameController>.Instance.boostsController.totalMultiplier * Singleton<GameController>.Instance.researchController.GetZombieTierBonus(depthLevel) * zombieSkinsBonus * adModeMultiplier * xmassHat) * xmassBeard;
     }
 
     public double GetToxinsReward(int zombieLevel)
@@ -220,8 +218,7 @@ public class Data_Zombie
 
     public int GetLevelsToNextMilestone(int podLevel)
     {
-        int nextMilestone = GetNextMilestoneLevel(podLevel);
-        return nextMilestone - podLevel;
+        return GetNextMilestoneLevel(podLevel) - podLevel;
     }
 
     int GetPreviousMilestoneLevel(int podLevel)
@@ -286,21 +283,21 @@ public class Data_Zombie
         {
             return 1999;
         }
-        int num = Mathf.CeilToInt(podLevel / 1000f);
-        num = num * 1000;
+        int nextMilestone = Mathf.CeilToInt(podLevel / 1000f);
+        nextMilestone = nextMilestone * 1000;
         
-        num -= 1;
+        nextMilestone -= 1;
 
         // Exact thousands round to themselves minus one, so the jump goes to the end of the next
         // block: 2000 gives 2999.
-        if (num < podLevel)
+        if (nextMilestone < podLevel)
         {
             return podLevel + 999;
         }
 
         else
         {
-            return num;
+            return nextMilestone;
         }
 }
 }

@@ -41,16 +41,16 @@ public class DontDestroyOnLoadSaveLoad : Singleton<DontDestroyOnLoadSaveLoad> {
 
     void Start()
     {
-        UnityEngine.Debug.Log("Yeah Dont destroy is here buddy.");
+        Debug.Log("Yeah Dont destroy is here buddy.");
 
         APPONBOARD_ZONE_ID = "YOUR_APPONBOARD_ZONE_ID";
         APPONBOARD_APP_ID = "YOUR_APPONBOARD_APP_ID";
 
         // The IDs are set just above, before this init call, and the show and ready checks below
         // use the same zone ID.
-        AppOnboard.Instance.InitWithAppIdZoneIds(APPONBOARD_APP_ID, (new string[]{ APPONBOARD_ZONE_ID}));
+        AppOnboard.Instance.InitWithAppIdZoneIds(APPONBOARD_APP_ID, new string[]{ APPONBOARD_ZONE_ID});
 
-        BaseTenjin instance = Tenjin.getInstance((("YOUR_TENJIN_API_KEY")));
+        BaseTenjin instance = Tenjin.getInstance("YOUR_TENJIN_API_KEY");
         instance.Connect();
 
         // The object is renamed, perhaps so that callbacks aimed at an object of that name reach
@@ -89,13 +89,13 @@ public class DontDestroyOnLoadSaveLoad : Singleton<DontDestroyOnLoadSaveLoad> {
 
     public void TestAppsFlyerCallbackStuff(string validateResult)
     {
-        UnityEngine.Debug.Log("Hmm?");
+        Debug.Log("Hmm?");
     }
 
     public void TestAppsFlyerCallbackStuffFailed(string validateResult)
     {
-        UnityEngine.Debug.Log("Double Hmm?");
-        UnityEngine.Debug.Log("The validation result: " + validateResult);
+        Debug.Log("Double Hmm?");
+        Debug.Log("The validation result: " + validateResult);
     }
 
     /// <summary>
@@ -106,12 +106,8 @@ public class DontDestroyOnLoadSaveLoad : Singleton<DontDestroyOnLoadSaveLoad> {
         if (!pauseStatus)
         {
 
-            BaseTenjin instance = Tenjin.getInstance((("YOUR_TENJIN_API_KEY")));
+            BaseTenjin instance = Tenjin.getInstance("YOUR_TENJIN_API_KEY");
             instance.Connect();
-        }
-        else
-        {
-
         }
     }
 

@@ -207,7 +207,7 @@ public class EggDataController : MonoBehaviour
     /// </summary>
     public void SetNextDailyRewardStuff(bool incrementReward = false)
     {
-        UnityEngine.Debug.Log("Test version is... " + testVersion);
+        Debug.Log("Test version is... " + testVersion);
 
         if (testVersion)
         {

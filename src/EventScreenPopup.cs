@@ -43,7 +43,7 @@ public class EventScreenPopup : UIScreen
         eventTimer = halloweenWeek - DateTime.Now;
         // Placeholder text only; Update rewrites it every frame with localized units.
         timeLeftForEventText.text = (eventTimer.Days.ToString() + ":" + eventTimer.Hours.ToString());
-        screenMan = Singleton<GameController>.Instance.uIScreenManager; ;
+        screenMan = Singleton<GameController>.Instance.uIScreenManager;
         // Zero end position slides the panel into the centre of its parent.
         animationThing.m_MoveIn.EndPos = new Vector3(0, 0, 0);
         if (!Singleton<GameController>.Instance.iPhoneXCheck.isThisAMentalResolution)

@@ -19,7 +19,7 @@ public class GPServicesPopup : UIScreen
         // Sets the label before the slide-in so the first frame shows the current state.
         AssignTextToButton();
 
-        screenMan = Singleton<GameController>.Instance.uIScreenManager; ;
+        screenMan = Singleton<GameController>.Instance.uIScreenManager;
         animationThing.m_MoveIn.EndPos = new Vector3(0, 0, 0);
         if (!Singleton<GameController>.Instance.iPhoneXCheck.isThisAMentalResolution)
         {

@@ -32,19 +32,19 @@ public class LocalNotificationController : MonoBehaviour
         twoDayStrings[1] = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_7");
 
         threeDayStrings[0] = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_8");
-        threeDayStrings[1] = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_9");;
+        threeDayStrings[1] = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_9");
 
         fiveDayStrings[0] = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_10");
-        fiveDayStrings[1] = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_11");;
+        fiveDayStrings[1] = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_11");
         sevenDayString = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_12");
-        eggHatch = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_13");;
-        eggHatch3Days = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_14");;
-        chestReady= Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_15");;
+        eggHatch = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_13");
+        eggHatch3Days = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_14");
+        chestReady= Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_15");
         instaChestReady= Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_16");
-        newChest= Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_17");;
+        newChest= Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_17");
         caveIn= "If we don't dig in the next 15 minutes we'll have a cave-in and lose lots of Brains!";
-        dailyEggMessage1= Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_18");;
-        dailyEggMessage2= Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_19");;
+        dailyEggMessage1= Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_18");
+        dailyEggMessage2= Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("Note_19");
         dailyEggMessage3= "Note_Streak";
     }
 
@@ -72,25 +72,25 @@ public class LocalNotificationController : MonoBehaviour
             // Cancel notifications before adding new ones
             UM_NotificationController.Instance.CancelAllLocalNotifications();
 
-            TimeSpan oneDay = new TimeSpan(1, 0, 0, 0);
-            LocalNotificationFromTimespan oneDayWindown = new LocalNotificationFromTimespan((int)oneDay.TotalSeconds, 0, notificationTitle, oneDayStrings[UnityEngine.Random.Range(0, oneDayStrings.Length)]);
-            LocalNotificationManager.ScheduleNotification(oneDayWindown);
+            TimeSpan delay = new TimeSpan(1, 0, 0, 0);
+            LocalNotificationFromTimespan dayWindow = new LocalNotificationFromTimespan((int)delay.TotalSeconds, 0, notificationTitle, oneDayStrings[UnityEngine.Random.Range(0, oneDayStrings.Length)]);
+            LocalNotificationManager.ScheduleNotification(dayWindow);
             
-            oneDay = new TimeSpan(2, 0, 0, 0);
-            oneDayWindown = new LocalNotificationFromTimespan((int)oneDay.TotalSeconds, 1, notificationTitle, twoDayStrings[UnityEngine.Random.Range(0, twoDayStrings.Length)]);
-            LocalNotificationManager.ScheduleNotification(oneDayWindown);
+            delay = new TimeSpan(2, 0, 0, 0);
+            dayWindow = new LocalNotificationFromTimespan((int)delay.TotalSeconds, 1, notificationTitle, twoDayStrings[UnityEngine.Random.Range(0, twoDayStrings.Length)]);
+            LocalNotificationManager.ScheduleNotification(dayWindow);
 
-            oneDay = new TimeSpan(3, 0, 0, 0);
-            oneDayWindown = new LocalNotificationFromTimespan((int)oneDay.TotalSeconds, 2, notificationTitle, threeDayStrings[UnityEngine.Random.Range(0, threeDayStrings.Length)]);
-            LocalNotificationManager.ScheduleNotification(oneDayWindown);
+            delay = new TimeSpan(3, 0, 0, 0);
+            dayWindow = new LocalNotificationFromTimespan((int)delay.TotalSeconds, 2, notificationTitle, threeDayStrings[UnityEngine.Random.Range(0, threeDayStrings.Length)]);
+            LocalNotificationManager.ScheduleNotification(dayWindow);
 
-            oneDay = new TimeSpan(5, 0, 0, 0);
-            oneDayWindown = new LocalNotificationFromTimespan((int)oneDay.TotalSeconds, 3, notificationTitle, fiveDayStrings[UnityEngine.Random.Range(0, fiveDayStrings.Length)]);
-            LocalNotificationManager.ScheduleNotification(oneDayWindown);
+            delay = new TimeSpan(5, 0, 0, 0);
+            dayWindow = new LocalNotificationFromTimespan((int)delay.TotalSeconds, 3, notificationTitle, fiveDayStrings[UnityEngine.Random.Range(0, fiveDayStrings.Length)]);
+            LocalNotificationManager.ScheduleNotification(dayWindow);
 
-            oneDay = new TimeSpan(7, 0, 0, 0);
-            oneDayWindown = new LocalNotificationFromTimespan((int)oneDay.TotalSeconds, 4, notificationTitle, sevenDayString);
-            LocalNotificationManager.ScheduleNotification(oneDayWindown);
+            delay = new TimeSpan(7, 0, 0, 0);
+            dayWindow = new LocalNotificationFromTimespan((int)delay.TotalSeconds, 4, notificationTitle, sevenDayString);
+            LocalNotificationManager.ScheduleNotification(dayWindow);
 
             if (Singleton<GameController>.Instance.eggDataController.GetEggTimespan().TotalSeconds > 1)
             {
@@ -137,8 +137,8 @@ public class LocalNotificationController : MonoBehaviour
             }
 
             // New chest creation necessary + removes doubling notifications from constantly playing game
-            oneDay = new TimeSpan(0, 0, (int)Singleton<GameController>.Instance.tapController.GetChestTimespan().TotalSeconds);
-            LocalNotificationFromTimespan newChestWindow = new LocalNotificationFromTimespan((int)oneDay.TotalSeconds, 10, notificationTitle, newChest);
+            delay = new TimeSpan(0, 0, (int)Singleton<GameController>.Instance.tapController.GetChestTimespan().TotalSeconds);
+            LocalNotificationFromTimespan newChestWindow = new LocalNotificationFromTimespan((int)delay.TotalSeconds, 10, notificationTitle, newChest);
             LocalNotificationManager.ScheduleNotification(newChestWindow);
         }
     }

@@ -14,7 +14,7 @@ public class MessageBoxController : MonoBehaviour
 			this.message.text = messageToShow;
 			this.animator.MoveIn();
 			this.showingMessage = true;
-			base.StartCoroutine(this.WaitThenMoveOut());
+			StartCoroutine(this.WaitThenMoveOut());
 		}
 	}
 
@@ -28,7 +28,6 @@ public class MessageBoxController : MonoBehaviour
 		this.animator.MoveOut();
 		yield return new WaitForSecondsRealtime(0.5f);
 		this.showingMessage = false;
-		yield break;
 	}
 
 	[SerializeField]

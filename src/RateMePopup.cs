@@ -16,23 +16,23 @@ public class RateMePopup : MonoBehaviour
 	{
 		switch (this.currentState)
 		{
-		case RateMePopup.State.Start:
-			this.currentState = RateMePopup.State.Yes;
+		case State.Start:
+			this.currentState = State.Yes;
 			this.mainBodyText.text = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("WouldYa");
 			this.happyFace.SetActive(false);
 			this.sadFace.SetActive(false);
 			this.yesText.SetActive(true);
 			this.noText.SetActive(true);
 			return;
-		case RateMePopup.State.No:
+		case State.No:
 			// After a "No" first answer, Yes opens a Messenger conversation for feedback.
 			Application.OpenURL("fb-messenger://user/100000000000000");
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 			return;
-		case RateMePopup.State.Yes:
+		case State.Yes:
 			// After a "Yes" first answer, Yes opens the Android store page to rate the app.
 			Application.OpenURL("market://details?id=com.example.zombiegame");
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 			break;
 		default:
 			return;
@@ -46,19 +46,19 @@ public class RateMePopup : MonoBehaviour
 	{
 		switch (this.currentState)
 		{
-		case RateMePopup.State.Start:
-			this.currentState = RateMePopup.State.No;
+		case State.Start:
+			this.currentState = State.No;
 			this.mainBodyText.text = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetString("WouldYaFeedb");
 			this.happyFace.SetActive(false);
 			this.sadFace.SetActive(false);
 			this.yesText.SetActive(true);
 			this.noText.SetActive(true);
 			return;
-		case RateMePopup.State.No:
-			UnityEngine.Object.Destroy(base.gameObject);
+		case State.No:
+			Destroy(gameObject);
 			return;
-		case RateMePopup.State.Yes:
-			UnityEngine.Object.Destroy(base.gameObject);
+		case State.Yes:
+			Destroy(gameObject);
 			break;
 		default:
 			return;
@@ -84,7 +84,7 @@ public class RateMePopup : MonoBehaviour
 	[SerializeField]
 	private GameObject noText;
 
-	private RateMePopup.State currentState;
+	private State currentState;
 
 	private enum State
 	{

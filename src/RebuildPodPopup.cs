@@ -10,7 +10,7 @@ public class RebuildPodPopup : UIScreen
 	public void SetUpPopup(SingleLevelController _levelController)
 	{
 		this.screenMan = Singleton<GameController>.Instance.uIScreenManager;
-		base.gameObject.SetActive(true);
+		this.gameObject.SetActive(true);
 		this.levelController = _levelController;
 		this.podCost.text = CurrencyController.CurrencyToString(this.levelController.GetPodLevelUpCost());
 		this.CheckWhetherCanAfford();

@@ -33,12 +33,9 @@ public class ResearchController : MonoBehaviour {
 	//ZOMBIE BONUS START************************************
 
 	public double GetZombieTierBonus(int whichTier){
-		double toReturn;
-
 		// The tier multiplier and the all-tier bonus multiply together, so they compound. Example:
 		// tier 0 at 1.3 with allZombieBonus 1.15 gives 1.495.
-		toReturn=zombieTierBonuses [whichTier]*allZombieBonus; // and the entire zombie bonus, becuase this this is THE one calculation for each zombietier. 
-		return toReturn;
+		return zombieTierBonuses [whichTier]*allZombieBonus; // and the entire zombie bonus, becuase this this is THE one calculation for each zombietier. 
 	}
 
 	//ZOMBIE BONUS END************************************

@@ -35,10 +35,7 @@ public class ResetPopup : UIScreen
 		}
 		this.screenMan = screenManYo;
 		this.currentBonus.text = CurrencyController.CurrencyToString(Singleton<GameController>.Instance.currencyController.GetTotalResetMultiplier());
-		this.mainBodyText.text = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetFormattedString("p_sacrifice", new string[]
-		{
-			CurrencyController.CurrencyToString(amt)
-		});
+		this.mainBodyText.text = Singleton<DontDestroyOnLoadSaveLoad>.Instance.GetLocManager().GetFormattedString("p_sacrifice", CurrencyController.CurrencyToString(amt));
 	}
 
 	public void AcceptButton()
@@ -49,8 +46,8 @@ public class ResetPopup : UIScreen
 			this.isMidProcess = true;
 			this.mainPopup.SetActive(false);
 			this.blackTextPopup.SetActive(true);
-			base.StartCoroutine(this.ScreenDarkenEtc());
-			base.StartCoroutine("TallyUpStrength");
+			StartCoroutine(this.ScreenDarkenEtc());
+			StartCoroutine("TallyUpStrength");
 			Singleton<GameController>.Instance.analyticsCont.ResetTap(true, Singleton<GameController>.Instance.currencyController.GetTotalResetMultiplier());
 		}
 	}
@@ -91,7 +88,6 @@ public class ResetPopup : UIScreen
 			this.zombieStrengthDisplay.text = "+" + CurrencyController.CurrencyToString(current) + "%";
 			yield return new WaitForSeconds(0.1f);
 		}
-		yield break;
 	}
 
 	private IEnumerator ScreenDarkenEtc()
@@ -113,7 +109,7 @@ public class ResetPopup : UIScreen
 			isInAnotherScene = true;
 		}
 		Singleton<GameController>.Instance.Reset(isInAnotherScene);
-		base.StopCoroutine("TallyUpStrength");
+		StopCoroutine("TallyUpStrength");
 		if (!isInAnotherScene)
 		{
 			this.animator.MoveOut();
@@ -123,7 +119,6 @@ public class ResetPopup : UIScreen
 		{
 			Singleton<GameController>.Instance.SwitchScenes("Zombies", false);
 		}
-		yield break;
 	}
 
 	[SerializeField]

@@ -224,7 +224,7 @@ public class SpriteParticlesEmitter : MonoBehaviour
       particle.setGravityScale(UnityEngine.Random.Range(this.gravityScale, this.gravityScale + 1));
       particle.setVelocity(Vector2.zero);
       
-      float force = UnityEngine.Random.Range((float)this.force, this.force + 1f);
+      float force = UnityEngine.Random.Range(this.force, this.force + 1f);
       
       float forceX;
       float forceY;
@@ -273,30 +273,28 @@ public class SpriteParticlesEmitter : MonoBehaviour
 
   private Particle createNewParticle(string name)
   {
-    GameObject gameObject = new GameObject(name);
-    gameObject.transform.parent = transform;
+    GameObject particleObject = new GameObject(name);
+    particleObject.transform.parent = transform;
     // Particles share the emitter's layer, which is what adjustCollisionLayers configures.
-    gameObject.layer = base.gameObject.layer;
-    gameObject.AddComponent<SpriteRenderer>();   
+    particleObject.layer = gameObject.layer;
+    particleObject.AddComponent<SpriteRenderer>();   
     
-    SpriteRenderer spriteRenderer = gameObject.GetComponent<Renderer>() as SpriteRenderer;
+    SpriteRenderer spriteRenderer = particleObject.GetComponent<Renderer>() as SpriteRenderer;
     
     int spriteIndex = UnityEngine.Random.Range(0, sprites.Length);
     
     spriteRenderer.sprite = this.sprites[spriteIndex];
     
-    gameObject.AddComponent<Rigidbody2D>();    
-    gameObject.AddComponent<EdgeCollider2D>();
+    particleObject.AddComponent<Rigidbody2D>();    
+    particleObject.AddComponent<EdgeCollider2D>();
     
-    (gameObject.GetComponent<Collider2D>() as EdgeCollider2D).sharedMaterial = _particlesMaterial;
+    (particleObject.GetComponent<Collider2D>() as EdgeCollider2D).sharedMaterial = _particlesMaterial;
         
     float extentX = spriteRenderer.sprite.bounds.extents.x;
     float extentY = spriteRenderer.sprite.bounds.extents.y;
-    (gameObject.GetComponent<Collider2D>() as EdgeCollider2D).points = new Vector2[] { new Vector2(0f, -extentY), new Vector2(0f, extentY), new Vector2(extentX, 0f), new Vector2(-extentX, 0f) };
+    (particleObject.GetComponent<Collider2D>() as EdgeCollider2D).points = new Vector2[] { new Vector2(0f, -extentY), new Vector2(0f, extentY), new Vector2(extentX, 0f), new Vector2(-extentX, 0f) };
     
-    Particle particle = new Particle(gameObject);
-
-    return particle;   
+    return new Particle(particleObject);
   }
 
   private void setupParticlesPool()
@@ -365,7 +363,7 @@ public class SpriteParticlesEmitter : MonoBehaviour
   private void adjustCollisionLayers()
   {
     _collidesWith = collideWith;
-    int gameObjectLayer = base.gameObject.layer;
+    int gameObjectLayer = gameObject.layer;
 
     for (int i = 0; i < 32; ++i)
     {
