@@ -51,7 +51,7 @@ namespace Host
 		/// $PLAYERPREFS_DIR, else the current folder), the screen set, the scene "Zombies" loaded
 		/// and run for a few frames so that the saved game is in.
 		/// </summary>
-		public void Start(string prefsFolder = null, int width = 1080, int height = 1920)
+		public void Start(string prefsFolder = null, int width = Screen.DefaultWidth, int height = Screen.DefaultHeight)
 		{
 			EngineHost.Reset();
 			ResetPlugins();
@@ -180,7 +180,7 @@ namespace Host
 						}
 						if (command == "press")
 						{
-							int away = LeftTheApp();
+							int away = TimesAppWasLeft();
 							bool taken = EngineHost.Click(go);
 							BackFromAway(away);
 							if (!taken)
@@ -347,14 +347,14 @@ namespace Host
 		// On a phone a full-screen ad, a presentation or the store's purchase sheet sends the game
 		// to the background and back; the stand-ins answer at once, so the host delivers the
 		// pause and the return after a press that opened one.
-		private static int LeftTheApp()
+		private static int TimesAppWasLeft()
 		{
 			return Advertisement.ShowCount + UM_InAppPurchaseManager.Client.PurchaseRequests.Count + AppOnboard.Instance.PresentationsShown.Count;
 		}
 
 		private static void BackFromAway(int before)
 		{
-			if (LeftTheApp() != before)
+			if (TimesAppWasLeft() != before)
 			{
 				EngineHost.Pause(true);
 				EngineHost.Pause(false);

@@ -152,8 +152,7 @@ namespace Host
 
 		public static Image Img(string name, Transform parent, float x = 0f, float y = 0f, float w = 100f, float h = 100f, bool active = true)
 		{
-			GameObject go = Ui(name, parent, x, y, w, h, active);
-			Image img = go.Add<Image>();
+			Image img = Ui(name, parent, x, y, w, h, active).Add<Image>();
 			img.sprite = Art(name);
 			return img;
 		}

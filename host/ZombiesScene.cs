@@ -155,8 +155,7 @@ namespace Host
 				}
 				GameObject keep = new GameObject("DontDestroyOnLoadSaveLoad");
 				keep.SetActive(false);
-				DontDestroyOnLoadSaveLoad ddol = keep.Add<DontDestroyOnLoadSaveLoad>();
-				Set(ddol, "localisationManager", keep.Add<LocalisationManager>());
+				Set(keep.Add<DontDestroyOnLoadSaveLoad>(), "localisationManager", keep.Add<LocalisationManager>());
 				// The reminders are set up once a run, as the notification manager starts only once.
 				keep.Add<LocalNotificationController>();
 				keep.SetActive(true);
@@ -266,8 +265,7 @@ namespace Host
 			private void BuildPrefabs()
 			{
 				rewardGained = Ui("RewardGained", prefabs.transform, 0f, 0f, 200f, 60f);
-				RewardGained rg = rewardGained.Add<RewardGained>();
-				Set(rg,
+				Set(rewardGained.Add<RewardGained>(),
 					"label", Label("RewardLabel", rewardGained.transform, "+0"),
 					"brainImage", Img("RewardBrain", rewardGained.transform, -80f),
 					"toxinImage", Img("RewardToxin", rewardGained.transform, -80f),
@@ -290,8 +288,7 @@ namespace Host
 
 				// A chest's button is wired by ChestController when the chest is put in a slot.
 				Button chestButton = Btn("Chest", prefabs.transform, 0f, 0f, null, 120f, 120f);
-				ChestBase chestBase = chestButton.gameObject.Add<ChestBase>();
-				Set(chestBase, "chestPrefab", chestButton.gameObject, "chestSprite", Art("Chest"));
+				Set(chestButton.gameObject.Add<ChestBase>(), "chestPrefab", chestButton.gameObject, "chestSprite", Art("Chest"));
 				chest = chestButton.gameObject;
 			}
 
@@ -302,7 +299,7 @@ namespace Host
 				GameObject background = Img("Background", canvas, 0f, 0f, 1080f, 1920f).gameObject;
 				GUIAnimFREE slide = background.Add<GUIAnimFREE>();
 				slide.m_ScaleOriginal = Vector3.one;
-				Set(background.Add<FollowMainScreen>(), "parentRect", (RectTransform)canvas, "moveScreenOut", slide);
+				Set(background.Add<FollowMainScreen>(), "parentRect", canvas, "moveScreenOut", slide);
 
 				Transform scenery = Ui("Scenery", canvas, 0f, 0f, 1080f, 1920f).transform;
 
@@ -350,8 +347,7 @@ namespace Host
 			private void BuildPods()
 			{
 				Transform pods = Ui("Pods", main, 0f, 200f, 1080f, 1400f).transform;
-				GameObject loaderObject = Plain("SkinLoader", pods);
-				ZombieSkinHolderLoader loader = loaderObject.Add<ZombieSkinHolderLoader>();
+				ZombieSkinHolderLoader loader = Plain("SkinLoader", pods).Add<ZombieSkinHolderLoader>();
 				Set(loader,
 					"whiteSleeve", Arts("WhiteSleeve_", 4), "torso", Arts("Torso_", 4), "Rs", Arts("RightArm_", 4),
 					"purps", Arts("Purple_", 4), "meleeLegs", Arts("Legs_", 4), "heads", Arts("Head_", 4),
@@ -473,8 +469,7 @@ namespace Host
 
 			private void BuildBeaker()
 			{
-				Image body = Img("Beaker", main, 380f, -380f, 160f, 240f);
-				GameObject go = body.gameObject;
+				GameObject go = Img("Beaker", main, 380f, -380f, 160f, 240f).gameObject;
 				HoldBeakerEventTrigger hold = go.Add<HoldBeakerEventTrigger>();
 				beaker = go.Add<BeakerController>();
 				OnEvent(hold, EventTriggerType.PointerDown, beaker.BeginDrag);
@@ -510,8 +505,7 @@ namespace Host
 					"offscreenRight", new Vector3(700f, 100f, 0f),
 					"walkSpeed", 250f);
 
-				GameObject shadow = Img("HulkShadow", main, -700f, -60f, 200f, 30f).gameObject;
-				Set(shadow.Add<FollowLayerBleh>(), "which", body.transform, "worldCam", cam, "my", cam, "offset", new Vector3(0f, -160f, 0f));
+				Set(Img("HulkShadow", main, -700f, -60f, 200f, 30f).gameObject.Add<FollowLayerBleh>(), "which", body.transform, "worldCam", cam, "my", cam, "offset", new Vector3(0f, -160f, 0f));
 			}
 
 			// ---- Top and bottom bars ----
@@ -715,8 +709,7 @@ namespace Host
 				GameObject panel = Ui("Tutorial", canvas, 0f, 0f, 1080f, 1920f, false);
 				Text text = Label("TutorialText", panel.transform, "", 0f, 300f, 900f, 200f);
 				text.raycastTarget = false;
-				GameObject writerObject = text.gameObject;
-				UITextTypeWriter writer = writerObject.Add<UITextTypeWriter>();
+				UITextTypeWriter writer = text.gameObject.Add<UITextTypeWriter>();
 				Set(writer, "txt", text);
 				GameObject arrow = Ui("TutorialArrow", panel.transform, 0f, 0f, 80f, 80f);
 				ArrowController arrowController = arrow.Add<ArrowController>();
@@ -912,7 +905,7 @@ namespace Host
 				right.Call(s, "SetRegion", false);
 				GameObject earth = Ui("Earth", t, 0f, 0f, 800f, 1100f);
 				GameObject space = Ui("Space", t, 0f, 0f, 800f, 1100f, false);
-				MapScreenItem[] items = new MapScreenItem[5];
+				MapScreenItem[] items = new MapScreenItem[Sites.Length];
 				for (int i = 0; i < items.Length; i++)
 				{
 					string id = "MapTier" + (i + 1);

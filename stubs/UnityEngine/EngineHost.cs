@@ -244,14 +244,12 @@ namespace UnityEngine
 
 		public static bool PointerDown(GameObject go, Vector2 position)
 		{
-			PointerEventData data = NewPointer(position);
-			return ExecuteEvents.Execute(go, data, ExecuteEvents.pointerDownHandler);
+			return ExecuteEvents.Execute(go, NewPointer(position), ExecuteEvents.pointerDownHandler);
 		}
 
 		public static bool PointerUp(GameObject go, Vector2 position)
 		{
-			PointerEventData data = NewPointer(position);
-			return ExecuteEvents.Execute(go, data, ExecuteEvents.pointerUpHandler);
+			return ExecuteEvents.Execute(go, NewPointer(position), ExecuteEvents.pointerUpHandler);
 		}
 
 		public static bool BeginDrag(GameObject go, Vector2 position)

@@ -120,8 +120,7 @@ namespace UnityEngine
 				Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!");
 				return null;
 			}
-			object result = EngineHost.Invoke(this, m, Reflect.Args(m, value));
-			IEnumerator routine = result as IEnumerator;
+			IEnumerator routine = EngineHost.Invoke(this, m, Reflect.Args(m, value)) as IEnumerator;
 			if (routine == null)
 			{
 				return null;
